@@ -1,0 +1,64 @@
+using UnityEngine;
+
+public class TestVectors : MonoBehaviour
+{
+  public Vector3 A; 
+  public Vector3 B;
+  public Vector3 C;
+  public Vector3 P;
+
+  public float distFromA = 2f;
+
+  
+  Vector3 prePos;
+  public Vector3 curSpeed;
+  public Vector3 curSpeedSec;
+
+  // Use this for initialization
+  void Start () 
+  {
+    A = new Vector3( 10, 14, 0 );
+    B = new Vector3( 4, 3, 0 );
+    C = new Vector3( 12, 4, 0 );
+
+    
+    Vector3 tempVector = B - A;
+    print("B - A = " + tempVector);
+
+    Vector3 tempVectorNormalize = new Vector3( tempVector.x / tempVector.x,
+                                              tempVector.y / tempVector.y,
+                                              tempVector.z / tempVector.z   );
+
+    print("tempVectorNormalize: " + tempVectorNormalize);
+
+    P = distFromA * Vector3.Normalize(A-B) + B;
+
+    print("P position = " + P);
+
+    float side_c = Vector3.Distance(B, C);
+    float side_b = Vector3.Distance(A, C);
+    float side_a = Vector3.Distance(A, B);
+
+    float angleA;
+    float angleA2;
+
+    angleA = side_a * side_a + side_b * side_b - side_a * side_a;
+
+    angleA /= (2 * side_a * side_b);
+    print("Vinkel A: " + angleA);
+
+    angleA2 = Mathf.Cos(0.08928572f);
+    print("Vinkel A grad: " + angleA2);
+  }
+	
+  // Update is called once per frame
+  void Update () 
+  {
+    prePos = transform.position;
+    transform.position += new Vector3( 2f, 0f, 0f ) * Time.deltaTime;
+    curSpeed = transform.position - prePos;
+
+    curSpeedSec = curSpeed / Time.deltaTime;
+  }
+
+}

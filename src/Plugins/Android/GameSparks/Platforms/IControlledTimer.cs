@@ -1,0 +1,10 @@
+using System;
+namespace GameSparks.Platforms
+{
+	public interface IControlledTimer : IGameSparksTimer
+	{
+		void Update(Int64 ticks);
+
+	}
+
+}

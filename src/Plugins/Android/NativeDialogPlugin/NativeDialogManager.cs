@@ -1,0 +1,12 @@
+using System;
+using UnityEngine;
+using Object = UnityEngine.Object;
+
+namespace NativeDialogModes
+{
+  public enum eModes
+  {
+    WEBVIEW_DIALOG_MODE,
+    FAST_APP_SWITCH_SHARE_DIALOG,
+  }
+}
