@@ -289,7 +289,7 @@ public class Player_Controller : MonoBehaviour
                             {
                                 if (inputFinger.phase == TouchPhase.Began)
                                 {
-                                    if (slingRef.curSlingState == Player_Slinger.SlingStates.Idle)
+                                    if (slingRef.curSlingState == Player_Slinger.SlingStates.Ready)
                                     {
                                         if (GameMananger.autoAim == false)
                                         {
@@ -552,7 +552,7 @@ public class Player_Controller : MonoBehaviour
     #region Switch States
     public void ChangeStateToGrounded()
     {
-        if (slingRef.curSlingState != Player_Slinger.SlingStates.Idle)
+        if (slingRef.curSlingState != Player_Slinger.SlingStates.Ready)
         {
             if (slingRef.curSlingState != Player_Slinger.SlingStates.Returning)
             { slingRef.ChangeStateToReturning(); }
@@ -576,7 +576,7 @@ public class Player_Controller : MonoBehaviour
 
     public void ChangeStateToInAir()
     {
-        if (slingRef.curSlingState != Player_Slinger.SlingStates.Idle)
+        if (slingRef.curSlingState != Player_Slinger.SlingStates.Ready)
         {
             if (slingRef.curSlingState != Player_Slinger.SlingStates.Returning) { slingRef.ChangeStateToReturning(); }
         }

@@ -57,7 +57,7 @@ public class FollowCam : MonoBehaviour {
 					ChangeOffset (6f);
 				}
 
-				if (playerInfoRef.curState == Player_Info.States.OnSurface) {
+				if (playerInfoRef.curState == Player_Info.States.Grounded) {
 					camSpeedV = 0.2f;
 					ChangeOffset (8f);
 				}
