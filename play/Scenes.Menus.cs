@@ -80,7 +80,7 @@ public static partial class Scenes
 		gameGui.leaderboardsBtn = menu.leaderboardsBtn.gameObject;
 		gameGui.achievementMainBtn = menu.achievementsMainBtn.gameObject;
 		gameGui.controlsBtnObj = Kit.Button("Icon_Characters_256_POT", gui, 0, 4);
-		gameGui.achievementsBtnObj = Kit.Button("Icon_Achievements_256_POT", gui, 1, 3);
+		gameGui.achievementsBtnObj = Kit.Button("Icon_Achievements_256_POT", gui, 1, 2);
 		gameGui.instagramBtnObj = Kit.Button("Button_Instagram", gui, 0, 1);
 		gameGui.twitterBtnObj = Kit.Button("Button_Twitter", gui, 1, 0);
 		gameGui.gravityBtn = Kit.Button("Gravity Button", gui, 10, 0);
@@ -91,6 +91,7 @@ public static partial class Scenes
 		Menu_Button pause = Kit.Add<Menu_Button>(gameGui.pauseBtnAnim.gameObject);
 		pause.pauseButton = gameGui.pauseBtnAnim;
 		Kit.Fill(gameGui);
+		gameGui.claimableText.transform.SetParentLocal(gameGui.claimableIconObj.transform);
 		gameGui.scoreText.transform.localPosition = new Vector3(0, 8, 5);
 		gameGui.goldText.transform.localPosition = new Vector3(8, 8, 5);
 		menu.gameGuiRef = gameGui;
@@ -125,12 +126,12 @@ public static partial class Scenes
 		for (int i = 0; i < 5; i++) { shop.consumeList[i] = ShopEntry(coinPacks[i] + " Coins", false, coinPacks[i]); shop.consumeList[i].myId = i; shop.consumeList[i].myDiamondPrice = coinPackPrices[i]; }
 
 		// Achievements.
-		Achievement_Controller achievements = Kit.Fill(Kit.Make<Achievement_Controller>("Achievements", gui, 0, 0, 6), "claimBtnSprites:2");
+		Achievement_Controller achievements = Kit.Fill(Kit.Make<Achievement_Controller>("Achievements", gui, 12, 7, 6), "claimBtnSprites:2");
 		achievements.guiRef = gameGui; achievements.generalSoundRef = sounds;
 		achievements.starClaimAnim = Kit.Add<Animator>(achievements.starClaimAnim.gameObject);
 		achievements.nextRewardClaimBtnRend = Kit.Add<SpriteRenderer>(Kit.Button("Claim Star Reward", gui, 7, 4));
 		achievements.numberOfAchievements = 18;
-		achievements.achievementEntryHolder.transform.localPosition = new Vector3(14f, 0, 1f);
+		achievements.achievementEntryHolder.transform.localPosition = new Vector3(0, 1f, 0);
 		achievements.achievementObj = AchievementEntryPrefab();
 		menu.achievementRef = achievements; gameGui.achievementRef = achievements;
 		menu.achievementsEntryListObj = achievements.achievementEntryHolder;
