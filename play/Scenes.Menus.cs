@@ -138,6 +138,8 @@ public static partial class Scenes
 		// Leaderboards.
 		LoginManager login = Kit.Fill(Kit.Make<LoginManager>("LoginManager", gui));
 		login.deathMenuRef = menu;
+		login.loadingText.transform.SetParentLocal(login.loadingObj.transform);
+		login.loadingObj.SetActive(false);
 		menu.loginManagerRef = login;
 		LeaderboardScore board = Kit.Fill(Kit.Make<LeaderboardScore>("Leaderboard", gui, 0, 0, 6), "charIcons:5");
 		board.entryObj = LeaderboardEntryPrefab();

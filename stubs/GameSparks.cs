@@ -2,7 +2,8 @@
 // GameSparks.Platforms): not the real SDK; no network. The "server" is a text file named by the environment
 // variable GAMESPARKS_FILE (default gamesparks.txt in the current folder), one line per player:
 // name <tab> score <tab> char. It is read back on each request, so two launches share it.
-// Responses come back through the callback at once, inside Send.
+// Responses come back through the callback after Send has returned, in the same frame (the real client
+// delivers them on the main thread from its update).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -77,7 +78,7 @@ namespace GameSparks.Api.Requests
 				error = "ACCESS_TOKEN: NOTAUTHENTICATED";
 			else
 				Server.Player = Facebook.FB.NameOfToken(accessToken).Replace('\t', ' ').Replace('\r', ' ').Replace('\n', ' ');
-			callback(new AuthenticationResponse(new GSData().Set("displayName", Server.Player), error));
+			Server.Answer(callback, new AuthenticationResponse(new GSData().Set("displayName", Server.Player), error));
 		}
 	}
 
@@ -109,7 +110,7 @@ namespace GameSparks.Api.Requests
 				error = "attributes: REQUIRED";
 			else
 				Server.PostScore(Server.Player, attributes["score"], attributes["char"]);
-			callback(new LogEventResponse(new GSData(), error));
+			Server.Answer(callback, new LogEventResponse(new GSData(), error));
 		}
 	}
 
@@ -128,7 +129,7 @@ namespace GameSparks.Api.Requests
 			GSData data = new GSData();
 			if (Server.Player == null)
 			{
-				callback(new GetLeaderboardEntriesResponse(data, "NOTAUTHORIZED"));
+				Server.Answer(callback, new GetLeaderboardEntriesResponse(data, "NOTAUTHORIZED"));
 				return;
 			}
 			if (leaderboards.Contains(Server.LeaderboardCode))
@@ -143,7 +144,7 @@ namespace GameSparks.Api.Requests
 				mine.Set("userName", Server.Player);
 				data.Set(Server.LeaderboardCode, mine);
 			}
-			callback(new GetLeaderboardEntriesResponse(data, null));
+			Server.Answer(callback, new GetLeaderboardEntriesResponse(data, null));
 		}
 	}
 
@@ -162,14 +163,14 @@ namespace GameSparks.Api.Requests
 		{
 			if (Server.Player == null)
 			{
-				callback(new LeaderboardDataResponse_highScoreLeaderboard(new List<LeaderboardData>(), "NOTAUTHORIZED"));
+				Server.Answer(callback, new LeaderboardDataResponse_highScoreLeaderboard(new List<LeaderboardData>(), "NOTAUTHORIZED"));
 				return;
 			}
 			List<Server.Entry> board = Server.Ranked();
 			List<LeaderboardData> data = new List<LeaderboardData>();
 			for (int i = 0; i < board.Count && i < entryCount; i++)
 				data.Add(new LeaderboardData(board[i].Name, i + 1, board[i].Score, board[i].Char));
-			callback(new LeaderboardDataResponse_highScoreLeaderboard(data, null));
+			Server.Answer(callback, new LeaderboardDataResponse_highScoreLeaderboard(data, null));
 		}
 	}
 
@@ -179,6 +180,11 @@ namespace GameSparks.Api.Requests
 		internal const string LeaderboardCode = "highScoreLeaderboard";
 
 		internal static string Player;
+
+		internal static void Answer<T>(Action<T> callback, T response)
+		{
+			UnityEngine.Engine.Later(() => callback(response));
+		}
 
 		internal class Entry
 		{

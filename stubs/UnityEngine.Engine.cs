@@ -13,7 +13,7 @@ namespace UnityEngine
 	{
 		internal static readonly List<GameObject> objects = new List<GameObject>();
 		internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
-		internal class Invocation { public MonoBehaviour target; public GameObject receiver; public string method; public double due; }
+		internal class Invocation { public MonoBehaviour target; public GameObject receiver; public string method; public Action action; public double due; }
 		internal static readonly List<Invocation> invokes = new List<Invocation>();
 		static readonly List<KeyValuePair<Object, double>> destroys = new List<KeyValuePair<Object, double>>();
 		static readonly Dictionary<int, Action> scenes = new Dictionary<int, Action>();
@@ -78,7 +78,8 @@ namespace UnityEngine
 			{
 				if (inv.due > time) continue;
 				invokes.Remove(inv);
-				if (inv.target != null) { if (inv.target.gameObject.InScene) Call(inv.target, inv.method, null); }
+				if (inv.action != null) { try { inv.action(); } catch (Exception ex) { Report(ex); } }
+				else if (inv.target != null) { if (inv.target.gameObject.InScene) Call(inv.target, inv.method, null); }
 				else if (inv.receiver.InScene) foreach (Component c in inv.receiver.components.ToArray()) if (c is MonoBehaviour mb) Call(mb, inv.method, null);
 			}
 			foreach (MonoBehaviour b in LiveBehaviours()) if (b.started && IsLive(b)) Send(b, "LateUpdate");
@@ -157,6 +158,8 @@ namespace UnityEngine
 
 		internal static void Invoke(MonoBehaviour target, string method, float delay) { invokes.Add(new Invocation { target = target, method = method, due = time + delay }); }
 		internal static void SendLater(GameObject receiver, string method, float delay) { invokes.Add(new Invocation { receiver = receiver, method = method, due = time + delay }); }
+		// A service's answer, delivered on the main thread after the call that asked for it has returned.
+		internal static void Later(Action action) { invokes.Add(new Invocation { action = action, due = time }); }
 
 		internal static void Destroy(Object obj, float delay) { if (!ReferenceEquals(obj, null)) destroys.Add(new KeyValuePair<Object, double>(obj, time + delay)); }
 		static void DestroyNow(Object obj)
