@@ -22,7 +22,7 @@ public static class Host
 	}
 
 	// A new launch: the game's static values as a fresh process has them, the save read again, Random
-	// seeded, scene 0 loaded and played until the game scene stands.
+	// seeded, scene 0 loaded (its screen shown once) and played until the game scene stands.
 	public static void Launch(int seed)
 	{
 		FreshStatics();
@@ -32,6 +32,7 @@ public static class Host
 		Engine.RegisterScene(0, Scenes.BuildLoading);
 		Engine.RegisterScene(1, Scenes.BuildGame);
 		Engine.Start(0);
+		Show();
 		for (int i = 0; i < 30 && Engine.LoadedLevel == 0; i++) Frame(null);
 	}
 

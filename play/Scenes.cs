@@ -33,6 +33,7 @@ public static partial class Scenes
 
 		GeneralSounds sounds = Kit.Fill(Kit.Make<GeneralSounds>("GeneralSounds", gui));
 		sounds.myAudioSource = Kit.Add<AudioSource>(sounds.gameObject);
+		sounds.myAudioSource.volume = 0f;
 		sounds.menuMusicVolume = 0.5f; sounds.actionMusicVolume = 0.5f; sounds.fadeTime = 0.5f; sounds.fadeInTime = 0.5f; sounds.fadeOutTime = 0.5f;
 
 		DeathMenu menu = BuildMenus(gui, sounds);
