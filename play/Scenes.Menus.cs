@@ -48,7 +48,7 @@ public static partial class Scenes
 			{
 				Animator b = Btn(upgradeNames[type] + "_T" + (tier + 1) + "_Btn", gui, 2 + tier + (type == 1 ? 3 : 0), type == 2 ? 4 : 5, "UpgradeIcon");
 				Button_Upgrades up = Kit.Add<Button_Upgrades>(b.gameObject);
-				up.upgradeType = type; up.tier = tier + 1; up.id = type * 3 + tier; up.upgradeName = upgradeTitles[type];
+				up.upgradeType = type + 1; up.tier = tier + 1; up.id = type * 3 + tier + 1; up.upgradeName = upgradeTitles[type];
 				upgradeBtns[type][tier] = b;
 				upgradeIcons[type][tier] = Kit.Add<SpriteRenderer>(b.gameObject);
 			}
@@ -173,7 +173,7 @@ public static partial class Scenes
 	{
 		GameObject g = Kit.Prefab(Kit.Obj(name));
 		Kit.Add<Animator>(g);
-		ShopItem item = Kit.Fill(Kit.Add<ShopItem>(g), "materials:2");
+		ShopItem item = Kit.Fill(Kit.Add<ShopItem>(g), "materials:3");
 		item.myName = name; item.thisIsACharacter = hero; item.buyAmount = amount;
 		item.scaleBig = 1.2f; item.scaleSmall = 0.8f; item.maxPosX = 12f; item.minPosX = -12f;
 		return item;
