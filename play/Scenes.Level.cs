@@ -131,11 +131,11 @@ public static partial class Scenes
 	static GameObject WoodSign()
 	{
 		GameObject g = Kit.Prefab(Kit.Obj("WoodSign"));
-		Kit.Box(g, 1.5f, 2f);
+		Kit.Box(g, 1.5f, 2f, false, "Button");
 		Sign s = Kit.Fill(Kit.Add<Sign>(g), "attentionSprites:2");
 		s.woodSignAnim = Kit.Add<Animator>(g);
 		s.rateUsBtn.transform.localPosition = new Vector3(0, 3f, 0);
-		Kit.Box(s.rateUsBtn, 1.5f, 1f);
+		Kit.Box(s.rateUsBtn, 1.5f, 1f, false, "Button");
 		s.rateUsBtn.name = "RateUs_Btn";
 		return g;
 	}
