@@ -63,6 +63,8 @@ public static partial class Scenes
 		Kit.Add<SpriteRenderer>(bgFog);
 		GameObject frontFog = Kit.Prefab(Kit.Obj("FrontFog"));
 		Kit.Add<MeshRenderer>(frontFog);
+		SortingLayer fogLayer = Kit.Add<SortingLayer>(frontFog);
+		fogLayer.sortingLayerName = "Foreground"; fogLayer.sortingOrder = 5;
 		GameObject backgroundTexture = Kit.Prefab(Kit.Obj("BackgroundTexture"));
 		Kit.Add<SpriteRenderer>(backgroundTexture);
 
@@ -194,6 +196,7 @@ public static partial class Scenes
 		Kit.Fill(slinger);
 		collisions.playerObj = g; collisions.playerControllerRef = control; collisions.infoRef = info;
 		pickup.controlRef = control;
+		HeroParts(g, slinger, control.anim, GameObject.FindGameObjectWithTag("MainCamera"));
 		return info;
 	}
 
@@ -221,6 +224,7 @@ public static partial class Scenes
 		bot.speechBubbleText = Kit.Make<TextMesh>("SpeechText", bot.speechBubbleAnim.transform);
 		bot.slingSpeed = 30f; bot.moveSpeed = 7f; bot.jumpSpeed = 14f; bot.gravity = 28f; bot.gravityMultiplier = 6f; bot.rotationGravity = 10f;
 		bot.jumpSoundVolume = 0.5f; bot.landingSoundVolume = 0.5f; bot.shootSoundVolume = 0.5f;
+		TutBotParts(root);
 		return root;
 	}
 }

@@ -54,5 +54,6 @@ public static partial class Scenes
 		bg.extendRight = Kit.Obj("ExtendRight", bg.transform);
 
 		BuildLevel(cam, menu, gameGui, sounds, score, bg);
+		BuildParts(gui, sounds);
 	}
 }
