@@ -39,12 +39,17 @@ public static partial class Scenes
 		GameGUI gameGui = menu.gameGuiRef;
 
 		Score score = Kit.Make<Score>("Score");
-		DeathWall wall = Kit.Fill(Kit.Make<DeathWall>("DeathWall"));
+		DeathWall wall = Kit.Make<DeathWall>("DeathWall");
 		Kit.Box(wall.gameObject, 1f, 60f, true, "DeathWall");
 		wall.followCamRef = follow;
+		wall.deathWallRedObj = Kit.Obj("DeathWallRed", gui, 0, 0, 5);
 		wall.deathWallRedRend = Kit.Add<SpriteRenderer>(wall.deathWallRedObj);
-		wall.startSpeed = 5f; wall.maxOffset = 25f; wall.shortStopTime = 1f; wall.hitPower = 15f; wall.distBetweenRedAndWall = 10f; wall.speedIncreaseInterval = 100f;
+		wall.startSpeed = 1.5f; wall.maxOffset = 25f; wall.shortStopTime = 1f; wall.hitPower = 15f; wall.distBetweenRedAndWall = 10f; wall.speedIncreaseInterval = 100f;
 		menu.deathWallRef = wall;
+		HighScoreLine line = Kit.Make<HighScoreLine>("HighScoreLine", null, 0, 0, 1);
+		line.generalSoundsRef = sounds;
+		line.anim = Kit.Add<Animator>(line.gameObject);
+		line.highscoreShine = Kit.Make<SpriteRenderer>("HighscoreShine", line.transform);
 
 		BackgroundRender bg = Kit.Make<BackgroundRender>("BackgroundRender");
 		bg.followCamRef = follow; follow.bgRendRef = bg;
