@@ -101,11 +101,14 @@ public static class Host
 		{
 			if (!held.HasValue) { Frame(null); continue; }
 			Touch t = new Touch { position = held.Value, phase = heldStarted ? TouchPhase.Stationary : TouchPhase.Began };
-			if (heldStarted && swipeDelta != Vector2.zero) { t.phase = TouchPhase.Moved; t.deltaPosition = swipeDelta; t.position = held.Value + swipeDelta; held = t.position; }
+			if (heldStarted && swipeDelta != Vector2.zero) { t.phase = TouchPhase.Moved; t.deltaPosition = swipeDelta; t.position = OnScreen(held.Value + swipeDelta); held = t.position; }
 			heldStarted = true;
 			Frame(t);
 		}
 	}
+
+	// A finger stays on the screen.
+	static Vector2 OnScreen(Vector2 p) { return new Vector2(Math.Max(1f, Math.Min(Screen.width - 1f, p.x)), Math.Max(1f, Math.Min(Screen.height - 1f, p.y))); }
 
 	static void Frame(Touch? touch)
 	{
