@@ -47,10 +47,6 @@ public static partial class Scenes
 		wall.deathWallRedRend = Kit.Add<SpriteRenderer>(wall.deathWallRedObj);
 		wall.startSpeed = 1.5f; wall.maxOffset = 25f; wall.shortStopTime = 1f; wall.hitPower = 15f; wall.distBetweenRedAndWall = 10f; wall.speedIncreaseInterval = 100f;
 		menu.deathWallRef = wall;
-		HighScoreLine line = Kit.Make<HighScoreLine>("HighScoreLine", null, 0, 0, 1);
-		line.generalSoundsRef = sounds;
-		line.anim = Kit.Add<Animator>(line.gameObject);
-		line.highscoreShine = Kit.Make<SpriteRenderer>("HighscoreShine", line.transform);
 
 		BackgroundRender bg = Kit.Make<BackgroundRender>("BackgroundRender");
 		bg.followCamRef = follow; follow.bgRendRef = bg;
