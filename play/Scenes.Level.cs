@@ -158,6 +158,7 @@ public static partial class Scenes
 	{
 		GameObject w = Kit.Prefab(Kit.Obj(name));
 		Kit.Box(w, 0.5f, 0.5f, true);
+		w.layer = Physics.IgnoreRaycastLayer;
 		Kit.Obj("RopePoint", w.transform, 0, 0, -0.25f);
 		Kit.Add<MeshRenderer>(w);
 		return w;
@@ -178,7 +179,7 @@ public static partial class Scenes
 		Kit.Add<LineRenderer>(g);
 		control.anim = Kit.Add<Animator>(g);
 		control.audioSource = Kit.Add<AudioSource>(g);
-		control.trailRend = Kit.Add<TrailRenderer>(g);
+		control.trailRend = Kit.Make<TrailRenderer>("Trail", g.transform);
 		control.playerCollider = col; control.collisionsRef = collisions;
 		control.ropeLength = 5f; control.rotGravity = 10f; control.fallingRotSpeed = 200f; control.moveSpeedStart = 2f; control.runAccelerationSpeed = 0.5f;
 		control.pointerOnPlayerObj = Kit.Prefab(Kit.Obj("PlayerPointer", null, 0, 9f, -7f));
@@ -191,7 +192,7 @@ public static partial class Scenes
 		slinger.infoRef = info; slinger.controlRef = control;
 		slinger.handPos = Kit.Obj("HandPos", g.transform, 0.5f, 0.3f);
 		slinger.ropeHandPos = Kit.Obj("RopeHandPos", g.transform, 0.5f, 0.3f);
-		Kit.Fill(slinger);
+		slinger.hookHitSound = new AudioClip();
 		collisions.playerObj = g; collisions.playerControllerRef = control; collisions.infoRef = info;
 		pickup.controlRef = control;
 		return info;

@@ -77,13 +77,15 @@ namespace UnityEngine
 
 	public static class Physics
 	{
+		// Unity's built-in "Ignore Raycast" layer, left out of the default raycast mask.
+		public const int IgnoreRaycastLayer = 2;
 		public static bool Raycast(Ray ray, out RaycastHit hit, float maxDistance)
 		{
 			hit = new RaycastHit();
 			float best = maxDistance; bool found = false;
 			foreach (GameObject g in Engine.objects)
 			{
-				if (!g.InScene || !g.activeInHierarchy) continue;
+				if (!g.InScene || !g.activeInHierarchy || g.layer == IgnoreRaycastLayer) continue;
 				foreach (Component c in g.components)
 				{
 					if (!(c is BoxCollider b) || !b.enabled) continue;
