@@ -160,6 +160,7 @@ public static partial class Scenes
 	{
 		GameObject w = Kit.Prefab(Kit.Obj(name));
 		Kit.Box(w, 0.5f, 0.5f, true);
+		w.layer = Physics.IgnoreRaycastLayer;
 		Kit.Obj("RopePoint", w.transform, 0, 0, -0.25f);
 		Kit.Add<MeshRenderer>(w);
 		return w;
