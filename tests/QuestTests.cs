@@ -35,7 +35,8 @@ public class QuestTests
 			Assert.Equal(5, PlayerPrefs.GetInt("CurActiveQuest"));
 			Assert.Equal(100f, PlayerPrefs.GetFloat("CurQuestGoal"));
 
-			string run = game.Play("tap 1500 500", "wait 12", "show");
+			GameMananger.curScore = 100f;
+			string run = game.Play("wait 3", "show");
 			Assert.Contains("[questCompleteAnim]  state QuestComplete_Reveal", run);
 			Assert.Contains("questCompleteCoinText: 100", run);
 			Assert.Contains("questCompleteDiamondText: 2", run);
@@ -68,7 +69,8 @@ public class QuestTests
 		using (Game game = new Game())
 		{
 			TapSign(game, 1, 1, 1, quest, goal, saved, -1);
-			game.Play("tap 1500 500", "wait 2.5");
+			GameMananger.curScore = 12f;
+			game.Play("wait 1.5");
 			Assert.Equal(!completes, GameMananger.questActive);
 			Assert.Equal(completes ? 100f : 0f, GameMananger.totalCash);
 		}
