@@ -105,6 +105,7 @@ public static partial class Scenes
 		{
 			LockedButtonIcon icon = Kit.Fill(Kit.Add<LockedButtonIcon>(lockBtns[i].gameObject), "mySprites:2");
 			icon.myName = lockNames[i];
+			icon.unlockRays.SetActive(false);
 		}
 
 		// Settings, shop and purchaser.

@@ -110,6 +110,7 @@ public class PartsTests
 			LockedButtonIcon shop = Find<LockedButtonIcon>("Char_Btn"), upgrades = Find<LockedButtonIcon>("Upgrades_Btn");
 			Assert.Equal(shop.mySprites[0], shop.myRenderer.sprite);
 			Assert.Equal(upgrades.mySprites[1], upgrades.myRenderer.sprite);
+			Assert.False(upgrades.unlockRays.activeSelf);
 			upgrades.SetStatus(0, true);
 			Assert.True(upgrades.unlockRays.activeSelf);
 		}
