@@ -77,13 +77,15 @@ namespace UnityEngine
 
 	public static class Physics
 	{
+		public const int IgnoreRaycastLayer = 1 << 2;
+		public const int DefaultRaycastLayers = ~IgnoreRaycastLayer;
 		public static bool Raycast(Ray ray, out RaycastHit hit, float maxDistance)
 		{
 			hit = new RaycastHit();
 			float best = maxDistance; bool found = false;
 			foreach (GameObject g in Engine.objects)
 			{
-				if (!g.InScene || !g.activeInHierarchy) continue;
+				if (!g.InScene || !g.activeInHierarchy || ((1 << g.layer) & DefaultRaycastLayers) == 0) continue;
 				foreach (Component c in g.components)
 				{
 					if (!(c is BoxCollider b) || !b.enabled) continue;

@@ -193,7 +193,7 @@ namespace UnityEngine
 		{
 			GameObject g = new GameObject(source.name);
 			map[source] = g; map[source.transform] = g.transform;
-			g.tag = source.tag; g.activeSelfValue = source.activeSelfValue;
+			g.tag = source.tag; g.layer = source.layer; g.activeSelfValue = source.activeSelfValue;
 			g.transform.localPosition = source.transform.localPosition;
 			g.transform.localRotation = source.transform.localRotation;
 			g.transform.localScale = source.transform.localScale;

@@ -37,6 +37,7 @@ namespace UnityEngine
 		internal bool activeSelfValue = true;
 		internal bool prefab;
 		public string tag = "Untagged";
+		public int layer;
 		public Transform transform { get; private set; }
 		public GameObject gameObject { get { return this; } }
 
