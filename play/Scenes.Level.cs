@@ -4,6 +4,9 @@ using UnityEngine;
 
 public static partial class Scenes
 {
+	// Unity's built-in "Ignore Raycast" layer: triggers and the held weapon stay out of the game's rays.
+	const int IgnoreRaycast = 2;
+
 	static void BuildLevel(Camera cam, DeathMenu menu, GameGUI gameGui, GeneralSounds sounds, Score score, BackgroundRender bg)
 	{
 		GameObject spawnerObj = Kit.Obj("Spawner");
@@ -53,6 +56,7 @@ public static partial class Scenes
 		spawner.completeTutorialBoxObj = TutorialBox("CompleteTutorialBox");
 
 		GameObject startPlatform = Platform("StartPlatform", 12f, DeSpawner.objType.StartPlatform);
+		startPlatform.GetComponent<DeSpawner>().platformTrigger.name = "PlatformTrigger_Start";
 		GameObject[] platforms = new GameObject[5];
 		for (int i = 0; i < 5; i++) platforms[i] = Platform("Platform" + (i + 1), 4f + i, DeSpawner.objType.Platform);
 		GameObject[] backgrounds = new GameObject[3];
@@ -121,8 +125,9 @@ public static partial class Scenes
 		GameObject g = Kit.Prefab(Kit.Obj(name));
 		Kit.Box(g, width, 1f, false, "Platform");
 		Kit.Add<SpriteRenderer>(g);
-		GameObject trigger = Kit.Obj("PlatformTrigger", g.transform, 0, 1f);
-		Kit.Box(trigger, width, 1f, true, "PlatformTrigger");
+		GameObject trigger = Kit.Obj("PlatformTrigger", g.transform, 0, 0.625f);
+		Kit.Box(trigger, width, 0.25f, true, "PlatformTrigger");
+		trigger.layer = IgnoreRaycast;
 		DeSpawner d = Kit.Add<DeSpawner>(g);
 		d.myType = type; d.platformTrigger = trigger;
 		return g;
@@ -144,6 +149,7 @@ public static partial class Scenes
 	{
 		GameObject g = Kit.Prefab(Kit.Obj(name));
 		Kit.Box(g, 1f, 4f, true);
+		g.layer = IgnoreRaycast;
 		TutorialReleaseBox box = Kit.Add<TutorialReleaseBox>(g);
 		box.maxHits = 1;
 		return g;
@@ -158,6 +164,7 @@ public static partial class Scenes
 	{
 		GameObject w = Kit.Prefab(Kit.Obj(name));
 		Kit.Box(w, 0.5f, 0.5f, true);
+		w.layer = IgnoreRaycast;
 		Kit.Obj("RopePoint", w.transform, 0, 0, -0.25f);
 		Kit.Add<MeshRenderer>(w);
 		return w;
@@ -178,10 +185,10 @@ public static partial class Scenes
 		Kit.Add<LineRenderer>(g);
 		control.anim = Kit.Add<Animator>(g);
 		control.audioSource = Kit.Add<AudioSource>(g);
-		control.trailRend = Kit.Add<TrailRenderer>(g);
+		control.trailRend = Kit.Make<TrailRenderer>("Trail", g.transform);
 		control.playerCollider = col; control.collisionsRef = collisions;
 		control.ropeLength = 5f; control.rotGravity = 10f; control.fallingRotSpeed = 200f; control.moveSpeedStart = 2f; control.runAccelerationSpeed = 0.5f;
-		control.pointerOnPlayerObj = Kit.Prefab(Kit.Obj("PlayerPointer", null, 0, 9f, -7f));
+		control.pointerOnPlayerObj = Kit.Prefab(Kit.Obj("PlayerPointer", null, 0, 0f, -7f));
 		Kit.Make<TextMesh>("PointerText", control.pointerOnPlayerObj.transform);
 		info.infoRef = info; info.slingRef = slinger; info.controlRef = control; info.collisionsRef = collisions;
 		info.weaponObj = Weapon(name + " Weapon");
@@ -191,7 +198,7 @@ public static partial class Scenes
 		slinger.infoRef = info; slinger.controlRef = control;
 		slinger.handPos = Kit.Obj("HandPos", g.transform, 0.5f, 0.3f);
 		slinger.ropeHandPos = Kit.Obj("RopeHandPos", g.transform, 0.5f, 0.3f);
-		Kit.Fill(slinger);
+		slinger.hookHitSound = new AudioClip();
 		collisions.playerObj = g; collisions.playerControllerRef = control; collisions.infoRef = info;
 		pickup.controlRef = control;
 		return info;
@@ -209,7 +216,7 @@ public static partial class Scenes
 		foreach (Transform spot in root.transform) bot.rayPosList.Add(spot.gameObject);
 		bot.audioSource = Kit.Add<AudioSource>(root);
 		bot.lineRend = Kit.Add<LineRenderer>(root);
-		bot.trailRend = Kit.Add<TrailRenderer>(root);
+		bot.trailRend = Kit.Make<TrailRenderer>("Trail", root.transform);
 		bot.playerAnim = Kit.Add<Animator>(root);
 		bot.weaponSpot = Kit.Obj("WeaponSpot", root.transform, 0.5f, 0.3f);
 		bot.slingObjPrefab = Weapon("TutBot Weapon");
