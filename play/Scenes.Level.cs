@@ -48,17 +48,18 @@ public static partial class Scenes
 		spawner.signObj = WoodSign();
 		spawner.coinPosAssigner = Kit.Obj("CoinPosAssigner", spawnerObj.transform);
 		spawner.tutBotChar = TutBot(menu);
-		spawner.releaseBoxObj = TutorialBox("ReleaseBox");
-		spawner.jumpBoxObj = TutorialBox("JumpBox");
-		spawner.shootBoxObj = TutorialBox("ShootBox");
-		spawner.gravityIncreaseBoxObj = TutorialBox("GravityIncreaseBox");
-		spawner.gravityNormalBoxObj = TutorialBox("GravityNormalBox");
-		spawner.completeTutorialBoxObj = TutorialBox("CompleteTutorialBox");
+		spawner.releaseBoxObj = TutorialBox("ReleaseBox", 2f, 4f);
+		spawner.jumpBoxObj = TutorialBox("JumpBox", 1f, 2f);
+		spawner.shootBoxObj = TutorialBox("ShootBox", 0.5f, 4f);
+		spawner.gravityIncreaseBoxObj = TutorialBox("GravityIncreaseBox", 1f, 4f);
+		spawner.gravityNormalBoxObj = TutorialBox("GravityNormalBox", 1f, 4f);
+		spawner.completeTutorialBoxObj = TutorialBox("CompleteTutorialBox", 1f, 4f);
 
-		GameObject startPlatform = Platform("StartPlatform", 12f, DeSpawner.objType.StartPlatform);
+		GameObject startPlatform = Platform("StartPlatform", 10f, DeSpawner.objType.StartPlatform);
 		startPlatform.GetComponent<DeSpawner>().platformTrigger.name = "PlatformTrigger_Start";
 		GameObject[] platforms = new GameObject[5];
-		for (int i = 0; i < 5; i++) platforms[i] = Platform("Platform" + (i + 1), 4f + i, DeSpawner.objType.Platform);
+		float[] widths = { 6f, 4f, 6f, 7f, 8f };
+		for (int i = 0; i < 5; i++) platforms[i] = Platform("Platform" + (i + 1), widths[i], DeSpawner.objType.Platform);
 		GameObject[] backgrounds = new GameObject[3];
 		for (int i = 0; i < 3; i++) { backgrounds[i] = Kit.Prefab(Kit.Obj("Background" + (i + 1))); Kit.Obj("ExtendRight", backgrounds[i].transform, 20f, 0, 0); Kit.Add<SpriteRenderer>(backgrounds[i]); }
 		GameObject[] foregrounds = new GameObject[3];
@@ -145,10 +146,10 @@ public static partial class Scenes
 		return g;
 	}
 
-	static GameObject TutorialBox(string name)
+	static GameObject TutorialBox(string name, float w, float h)
 	{
 		GameObject g = Kit.Prefab(Kit.Obj(name));
-		Kit.Box(g, 1f, 4f, true);
+		Kit.Box(g, w, h, true);
 		g.layer = IgnoreRaycast;
 		TutorialReleaseBox box = Kit.Add<TutorialReleaseBox>(g);
 		box.maxHits = 1;
@@ -226,7 +227,7 @@ public static partial class Scenes
 		bot.tutorialWallObj = Kit.Prefab(Kit.Obj("TutorialWall"));
 		bot.speechBubbleAnim = Kit.Make<Animator>("SpeechBubble", root.transform, 0, 2.5f);
 		bot.speechBubbleText = Kit.Make<TextMesh>("SpeechText", bot.speechBubbleAnim.transform);
-		bot.slingSpeed = 30f; bot.moveSpeed = 7f; bot.jumpSpeed = 14f; bot.gravity = 28f; bot.gravityMultiplier = 6f; bot.rotationGravity = 10f;
+		bot.slingSpeed = 60f; bot.moveSpeed = 7f; bot.jumpSpeed = 13.5f; bot.gravity = 23f; bot.gravityMultiplier = 6f; bot.rotationGravity = 10f;
 		bot.jumpSoundVolume = 0.5f; bot.landingSoundVolume = 0.5f; bot.shootSoundVolume = 0.5f;
 		return root;
 	}
