@@ -196,7 +196,7 @@ public static partial class Scenes
 		info.jumpSoundVolume = 0.5f; info.crashSoundVolume = 0.5f; info.landingSoundVolume = 0.5f; info.shootSoundVolume = 0.5f;
 		info.frontSpeedOffset = 2f; info.bgSpeedOffset = 2f; info.frontSpawnMinY = -5f; info.frontSpawnMaxY = 5f;
 		slinger.infoRef = info; slinger.controlRef = control;
-		slinger.handPos = Kit.Obj("HandPos", g.transform, 0.8f, 0.3f);
+		slinger.handPos = Kit.Obj("HandPos", g.transform, 0.5f, 0.3f);
 		slinger.ropeHandPos = Kit.Obj("RopeHandPos", g.transform, 0.5f, 0.3f);
 		slinger.hookHitSound = new AudioClip();
 		collisions.playerObj = g; collisions.playerControllerRef = control; collisions.infoRef = info;
