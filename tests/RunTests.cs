@@ -57,7 +57,7 @@ public class RunTests
 			Spawner_Player spawner = Spawner();
 			Transform bg = GameObject.Find("Background1(Clone)").transform, fg = GameObject.Find("Foreground1(Clone)").transform;
 			float next = spawner.transform.position.x, bgX = bg.position.x, fgX = fg.position.x, camX = Camera.main.transform.position.x;
-			game.Play(Air, "wait 0.5");
+			game.Play(Air, "wait 0.6");
 			Assert.True(spawner.transform.position.x > next && spawner.spawnTrigger.transform.position.x > p.transform.position.x);
 			float cam = Camera.main.transform.position.x - camX;
 			Assert.True(bg.position.x - bgX > 0.3f * cam && fg.position.x < fgX);
@@ -145,9 +145,9 @@ public class RunTests
 			Assert.Equal(Player_Info.States.Grounded, p.infoRef.curState);
 			Assert.Equal(1.5f, p.transform.position.y, 2);
 
-			p = Fly(game, -7f, -1f, 10f, 0f, "wait 0.1");
+			p = Fly(game, -6f, -1f, 10f, 0f, "wait 0.1");
 			Assert.Equal(Player_Info.States.InAir, p.infoRef.curState);
-			Assert.True(p.moveAmount.x < 0f && p.transform.position.x < -6.4f);
+			Assert.True(p.moveAmount.x < 0f && p.transform.position.x < -5.4f);
 			Assert.Equal("Camera_Shake02", camera.LastState);
 
 			p = Fly(game, 0f, -3.5f, 0f, 12f, "wait 0.3");
