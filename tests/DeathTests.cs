@@ -4,10 +4,9 @@ using Xunit;
 
 public class DeathTests
 {
-	// From the start screen: run, jump, hook and swing on four hooks, past 50 m, then the fall.
+	// From the start screen: run, jump, hook and swing on two hooks, land on a platform past 50 m, run off its end and fall.
 	static readonly string[] LongRun = { "wait 1", "tap Play_Btn", "wait 1", "tap 960 300", "wait 0.6", "tap 960 300", "wait 0.3", "tap 960 300",
-		"wait 1", "tap 960 300", "wait 0.6", "tap 960 300", "wait 0.9", "tap 960 300", "wait 0.5", "tap 960 300", "wait 1.3", "tap 960 300",
-		"wait 0.6", "tap 960 300", "wait 0.5" };
+		"wait 1", "tap 960 300", "wait 0.6", "tap 960 300", "wait 0.9", "tap 960 300", "wait 1.8", "tap 960 300", "wait 1.7" };
 
 	static Game Saved(int level, float xp, float diamonds)
 	{
