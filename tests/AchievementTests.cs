@@ -6,12 +6,9 @@ public class AchievementTests
 	// A save past the tutorial with the given ints (stages claimed, totals), read by a second launch.
 	static Game Saved(params object[] keysAndValues)
 	{
-		Game game = new Game();
-		game.Launch();
-		PlayerPrefs.SetInt("Tutorial", 0);
-		for (int i = 0; i < keysAndValues.Length; i += 2) PlayerPrefs.SetInt((string)keysAndValues[i], (int)keysAndValues[i + 1]);
-		game.Launch();
-		return game;
+		return new Game().PastTutorial(1, () => {
+			for (int i = 0; i < keysAndValues.Length; i += 2) PlayerPrefs.SetInt((string)keysAndValues[i], (int)keysAndValues[i + 1]);
+		});
 	}
 
 	static float ScreenY(string name)

@@ -10,13 +10,10 @@ public class DeathTests
 
 	static Game Saved(int level, float xp, float diamonds)
 	{
-		Game game = new Game();
-		game.Launch();
-		PlayerPrefs.SetInt("Tutorial", 0);
-		PlayerPrefs.SetInt("playerLevel", level);
-		PlayerPrefs.SetFloat("playerXp", xp);
-		PlayerPrefs.SetFloat("TotalDiamonds", diamonds);
-		return game.Launch();
+		return new Game().PastTutorial(level, () => {
+			PlayerPrefs.SetFloat("playerXp", xp);
+			PlayerPrefs.SetFloat("TotalDiamonds", diamonds);
+		});
 	}
 
 	static T Part<T>(string name) where T : Component

@@ -28,6 +28,16 @@ public class Game : IDisposable
 		return this;
 	}
 
+	// A first launch, its save then set past the tutorial at this level (and by edit), and a second launch.
+	public Game PastTutorial(int level, Action edit = null)
+	{
+		Launch();
+		PlayerPrefs.SetInt("Tutorial", 0);
+		PlayerPrefs.SetInt("playerLevel", level);
+		if (edit != null) edit();
+		return Launch();
+	}
+
 	// Runs commands, one a line, and returns what was printed meanwhile (show's lines too).
 	public string Play(params string[] commands)
 	{

@@ -8,11 +8,7 @@ public class MenuTests
 	// A save past the tutorial at this level, loaded by a second launch.
 	static Game Saved(Game game, int level)
 	{
-		game.Launch();
-		PlayerPrefs.SetInt("Tutorial", 0);
-		PlayerPrefs.SetInt("playerLevel", level);
-		PlayerPrefs.SetFloat("TotalCash", 40f);
-		return game.Launch();
+		return game.PastTutorial(level, () => PlayerPrefs.SetFloat("TotalCash", 40f));
 	}
 
 	static string Launched(Game game)

@@ -11,9 +11,7 @@ public class PartsTests
 
 	static Game Run(Game game, int level, float highScore)
 	{
-		game.Launch();
-		PlayerPrefs.SetInt("Tutorial", 0); PlayerPrefs.SetInt("playerLevel", level); PlayerPrefs.SetFloat("HighScore", highScore);
-		game.Launch().Play("tap Play_Btn", "wait 1");
+		game.PastTutorial(level, () => PlayerPrefs.SetFloat("HighScore", highScore)).Play("tap Play_Btn", "wait 1");
 		return game;
 	}
 

@@ -7,20 +7,18 @@ public class QuestTests
 	// A save past the tutorial, with the given values, launched again; then Play and a tap on the sign.
 	static string TapSign(Game game, int level, int available, int active, int quest, float goal, float progress, double timerHours, int rated = 0)
 	{
-		game.Launch();
-		PlayerPrefs.SetInt("Tutorial", 0);
-		PlayerPrefs.SetInt("playerLevel", level);
-		PlayerPrefs.SetInt("QuestAvailable", available);
-		PlayerPrefs.SetInt("QuestActive", active);
-		PlayerPrefs.SetInt("CurActiveQuest", quest);
-		PlayerPrefs.SetFloat("PreQuest01", quest);
-		PlayerPrefs.SetFloat("CurQuestGoal", goal);
-		PlayerPrefs.SetFloat("CurQuestProgress", progress);
-		PlayerPrefs.SetFloat("CurQuestRewardCoins", 100f);
-		PlayerPrefs.SetFloat("CurQuestRewardDiamonds", 2f);
-		PlayerPrefs.SetString("questTimer", DateTime.Now.AddHours(timerHours).ToString());
-		PlayerPrefs.SetInt("RatedGame", rated);
-		game.Launch();
+		game.PastTutorial(level, () => {
+			PlayerPrefs.SetInt("QuestAvailable", available);
+			PlayerPrefs.SetInt("QuestActive", active);
+			PlayerPrefs.SetInt("CurActiveQuest", quest);
+			PlayerPrefs.SetFloat("PreQuest01", quest);
+			PlayerPrefs.SetFloat("CurQuestGoal", goal);
+			PlayerPrefs.SetFloat("CurQuestProgress", progress);
+			PlayerPrefs.SetFloat("CurQuestRewardCoins", 100f);
+			PlayerPrefs.SetFloat("CurQuestRewardDiamonds", 2f);
+			PlayerPrefs.SetString("questTimer", DateTime.Now.AddHours(timerHours).ToString());
+			PlayerPrefs.SetInt("RatedGame", rated);
+		});
 		return game.Play("wait 1", "tap Play_Btn", "wait 1", "tap WoodSign(Clone)", "wait 1", "show");
 	}
 

@@ -11,10 +11,9 @@ public class RunTests
 	// A save past the tutorial (with the given "key=value" entries), launched, Play tapped.
 	static Game Endless(params string[] save)
 	{
-		Game game = new Game().Launch();
-		PlayerPrefs.SetInt("Tutorial", 0);
-		foreach (string s in save) PlayerPrefs.SetInt(s.Split('=')[0], int.Parse(s.Split('=')[1]));
-		game.Launch();
+		Game game = new Game().PastTutorial(1, () => {
+			foreach (string s in save) PlayerPrefs.SetInt(s.Split('=')[0], int.Parse(s.Split('=')[1]));
+		});
 		game.Play("tap Play_Btn", "wait 2");
 		return game;
 	}

@@ -7,14 +7,11 @@ public class ShopTests
 	// A save past the tutorial at the given level, with coins, diamonds and any other keys, launched again.
 	static Game Saved(Game game, int level, float coins, float diamonds, System.Action more = null)
 	{
-		game.Launch();
-		PlayerPrefs.SetInt("Tutorial", 0);
-		PlayerPrefs.SetInt("playerLevel", level);
-		PlayerPrefs.SetFloat("TotalCash", coins);
-		PlayerPrefs.SetFloat("TotalDiamonds", diamonds);
-		if (more != null) more();
-		game.Launch();
-		return game;
+		return game.PastTutorial(level, () => {
+			PlayerPrefs.SetFloat("TotalCash", coins);
+			PlayerPrefs.SetFloat("TotalDiamonds", diamonds);
+			if (more != null) more();
+		});
 	}
 
 	[Fact]
