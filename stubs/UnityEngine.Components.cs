@@ -16,7 +16,6 @@ namespace UnityEngine
 		public Vector2 position;
 		public Vector2 deltaPosition;
 		public TouchPhase phase;
-		public int fingerId;
 	}
 
 	public static class Input
@@ -31,7 +30,6 @@ namespace UnityEngine
 		internal static void Reset() { current = new Touch[0]; keysDown.Clear(); }
 		internal static void EndFrame() { keysDown.Clear(); }
 		public static Touch[] touches { get { return (Touch[])current.Clone(); } }
-		public static int touchCount { get { return current.Length; } }
 		public static Touch GetTouch(int index) { return current[index]; }
 		public static Vector3 mousePosition { get { return lastMouse; } }
 		public static bool GetKeyDown(KeyCode key) { return keysDown.Contains(key); }
@@ -223,7 +221,7 @@ namespace UnityEngine
 		public void Emit(int count) { }
 	}
 
-	public class Rigidbody : Component { public Vector3 velocity; public bool isKinematic; }
+	public class Rigidbody : Component { public Vector3 velocity; }
 	public class Joint : Component { public Rigidbody connectedBody; }
 	public class FixedJoint : Joint { }
 	public class HingeJoint : Joint { }

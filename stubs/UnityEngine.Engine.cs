@@ -286,7 +286,6 @@ namespace UnityEngine
 	public static class Application
 	{
 		public static void LoadLevel(int index) { Engine.pendingLevel = index; }
-		public static int loadedLevel { get { return Engine.LoadedLevel; } }
 		public static void OpenURL(string url) { Engine.Output("URL opened: " + url); }
 		public static void Quit() { Engine.QuitRequested = true; Engine.Output("Quit"); }
 	}

@@ -77,11 +77,6 @@ namespace UnityEngine
 			foreach (Component c in components) if (c is T t) return t;
 			return null;
 		}
-		public Component GetComponent(Type type)
-		{
-			foreach (Component c in components) if (type.IsInstanceOfType(c)) return c;
-			return null;
-		}
 		public T GetComponentInChildren<T>() where T : class
 		{
 			if (!activeInHierarchy) return null;
@@ -92,12 +87,6 @@ namespace UnityEngine
 				T found = child.gameObject.GetComponentInChildren<T>();
 				if (found != null) return found;
 			}
-			return null;
-		}
-		public Component GetComponentInChildren(Type type)
-		{
-			foreach (Component c in components) if (type.IsInstanceOfType(c) && activeInHierarchy) return c;
-			foreach (Transform child in transform.children) { Component found = child.gameObject.GetComponentInChildren(type); if (found != null) return found; }
 			return null;
 		}
 
@@ -121,7 +110,6 @@ namespace UnityEngine
 		public override string name { get { return go.name; } set { go.name = value; } }
 		public string tag { get { return go.tag; } set { go.tag = value; } }
 		public T GetComponent<T>() where T : class { return go.GetComponent<T>(); }
-		public Component GetComponent(Type type) { return go.GetComponent(type); }
 		public T GetComponentInChildren<T>() where T : class { return go.GetComponentInChildren<T>(); }
 	}
 
@@ -129,8 +117,6 @@ namespace UnityEngine
 	{
 		public bool enabled = true;
 	}
-
-	public enum Space { World, Self }
 
 	public class Transform : Component, IEnumerable
 	{
@@ -157,15 +143,12 @@ namespace UnityEngine
 			if (p != null) p.children.Add(this);
 		}
 		public Transform root { get { Transform t = this; while (t.parentValue != null) t = t.parentValue; return t; } }
-		public int childCount { get { return children.Count; } }
-		public Transform GetChild(int i) { return children[i]; }
 		public IEnumerator GetEnumerator() { return new List<Transform>(children).GetEnumerator(); }
 		public Transform FindChild(string n)
 		{
 			foreach (Transform c in children) if (c.name == n) return c;
 			return null;
 		}
-		public Transform Find(string n) { return FindChild(n); }
 
 		internal Vector3 lossyScale { get { return parentValue == null ? localScale : Vector3.Scale(parentValue.lossyScale, localScale); } }
 		public Vector3 TransformPoint(Vector3 p)
@@ -192,15 +175,11 @@ namespace UnityEngine
 			set { localRotation = parentValue == null ? value : Quaternion.Inverse(parentValue.rotation) * value; }
 		}
 		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
-		public Vector3 localEulerAngles { get { return localRotation.eulerAngles; } set { localRotation = Quaternion.Euler(value); } }
 		public Vector3 right { get { return rotation * Vector3.right; } }
 		public Vector3 up { get { return rotation * Vector3.up; } }
 		public Vector3 forward { get { return rotation * Vector3.forward; } }
 
 		public void Translate(Vector3 v) { position += rotation * v; }
-		public void Translate(Vector3 v, Space space) { position += space == Space.Self ? rotation * v : v; }
-		public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z)); }
-		public void Rotate(Vector3 euler) { localRotation = localRotation * Quaternion.Euler(euler); }
 		public void RotateAround(Vector3 point, Vector3 axis, float angle)
 		{
 			Quaternion q = Quaternion.AngleAxis(angle, axis);
@@ -239,13 +218,7 @@ namespace UnityEngine
 		internal bool awoken, started;
 
 		public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine); }
-		public void StopCoroutine(IEnumerator routine) { Engine.StopCoroutines(c => c.owner == this && c.routine == routine); }
-		public void StopCoroutine(Coroutine routine) { if (routine != null) routine.done = true; }
-		public void StopAllCoroutines() { Engine.StopCoroutines(c => c.owner == this); }
 		public void Invoke(string methodName, float time) { Engine.Invoke(this, methodName, time); }
-		public void CancelInvoke() { Engine.invokes.RemoveAll(i => i.target == this); }
-		public void CancelInvoke(string methodName) { Engine.invokes.RemoveAll(i => i.target == this && i.method == methodName); }
-		public bool IsInvoking(string methodName) { return Engine.invokes.Exists(i => i.target == this && i.method == methodName); }
 		public static void print(object message) { Debug.Log(message); }
 	}
 }
