@@ -56,6 +56,9 @@ public static partial class Scenes
 		menu.luckyStrikeIcons = upgradeIcons[0]; menu.catchEmAllIcons = upgradeIcons[1]; menu.boostersIcons = upgradeIcons[2];
 		Kit.Fill(menu, "luckyStrikeIconsUnlocked:3", "luckyStrikeIconsLocked:3", "catchEmAllIconsUnlocked:3", "catchEmAllIconsLocked:3",
 			"boostersIconsUnlocked:3", "boostersIconsLocked:3", "upgradeIconsUnlocked:3", "upgradeIconsLocked:3", "checkBoxIcons:2");
+		menu.purchaseInfoAnim.Reveals(menu.infoBarGoldBtn.GetComponent<Collider>(), "RevealPrice");
+		menu.purchaseInfoAnim.Reveals(menu.infoBarDiamondBtn.GetComponent<Collider>(), "RevealPrice", "RevealDiamondsOnly");
+		menu.purchaseInfoAnim.Reveals(menu.infoBarDollarBtn.GetComponent<Collider>(), "RevealDollar");
 		menu.xpBarMask.transform.localPosition = new Vector3(1, 0, 0);
 		menu.selectorGuideAnim.gameObject.AddComponent<SpriteRenderer>();
 		menu.soundCheckBox.transform.SetParentLocal(menu.soundBtn.transform);
@@ -73,7 +76,7 @@ public static partial class Scenes
 		menu.tutGuideRef.tutorialGuideAnim = Kit.Add<Animator>(menu.tutGuideRef.gameObject);
 
 		// In-run GUI.
-		Kit.Add<Animator>(gameGuiObj);
+		Animator gameGuiAnim = Kit.Add<Animator>(gameGuiObj);
 		GameGUI gameGui = Kit.Add<GameGUI>(gameGuiObj);
 		gameGui.generalSoundsRef = sounds; gameGui.deathMenuRef = menu;
 		gameGui.settingsBtnObj = menu.settingsBtn.gameObject;
@@ -90,6 +93,7 @@ public static partial class Scenes
 		gameGui.pauseBtnAnim = Btn("PauseButton", gui, 11, 7);
 		Menu_Button pause = Kit.Add<Menu_Button>(gameGui.pauseBtnAnim.gameObject);
 		pause.pauseButton = gameGui.pauseBtnAnim;
+		gameGuiAnim.Reveals(pause.GetComponent<Collider>(), "GameGUIVisible");
 		Kit.Fill(gameGui);
 		gameGui.claimableText.transform.SetParentLocal(gameGui.claimableIconObj.transform);
 		gameGui.scoreText.transform.localPosition = new Vector3(0, 8, 5);

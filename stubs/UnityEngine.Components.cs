@@ -141,6 +141,9 @@ namespace UnityEngine
 		public string LastState { get; private set; }
 		/// host: an animation event: method called on this object's scripts "time" seconds after bool "onBool" turns true.
 		public void AddEvent(string onBool, float time, string method) { events.Add(new KeyValuePair<string, KeyValuePair<float, string>>(onBool, new KeyValuePair<float, string>(time, method))); }
+		List<KeyValuePair<Collider, string[]>> reveals = new List<KeyValuePair<Collider, string[]>>();
+		/// host: collider "c" answers only while one of "onBools" is true, as the clips that slide it in and out would have it.
+		public void Reveals(Collider c, params string[] onBools) { reveals.Add(new KeyValuePair<Collider, string[]>(c, onBools)); SetBool(onBools[0], GetBool(onBools[0])); }
 		/// host: the bools that are true.
 		public IEnumerable<string> TrueBools() { foreach (KeyValuePair<string, bool> b in bools) if (b.Value) yield return b.Key; }
 		internal void CopyFrom(Animator a)
@@ -153,6 +156,7 @@ namespace UnityEngine
 			bool old; bools.TryGetValue(name, out old);
 			bools[name] = value;
 			if (value && !old) foreach (var e in events) if (e.Key == name) Engine.SendLater(gameObject, e.Value.Value, e.Value.Key);
+			foreach (var r in reveals) r.Key.enabled = Array.Exists(r.Value, GetBool);
 		}
 		public bool GetBool(string name) { bool v; bools.TryGetValue(name, out v); return v; }
 		public void SetFloat(string name, float value) { floats[name] = value; }

@@ -109,7 +109,9 @@ public class MenuTests
 	{
 		using (Game game = new Game())
 		{
-			Saved(game, 1).Play("tap Play_Btn", "wait 1", "tap 1400 500", "wait 1", "tap PauseButton");
+			Saved(game, 1).Play("tap PauseButton");
+			Assert.Equal(1f, GameMananger.timeScale);
+			game.Play("tap Play_Btn", "wait 1", "tap 1400 500", "wait 1", "tap PauseButton");
 			Assert.Equal(0f, GameMananger.timeScale);
 			Transform player = GameObject.FindGameObjectWithTag("Player").transform;
 			float x = player.position.x;

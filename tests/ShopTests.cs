@@ -23,6 +23,8 @@ public class ShopTests
 			Assert.Contains("shopItemNameText: Grapple Guy", shop);
 			Assert.Contains("shopBestDistText: 321", shop);
 			Assert.Contains("[purchaseInfoAnim] RevealStats", shop);
+			game.Play("tap Arrow_Right_Btn", "wait 0.3", "tap Arrow_Left_Btn", "wait 0.3", "tap InfoBar_GoldPrice", "tap Accept_Btn", "wait 0.6", "tap InfoBar_DiamondPrice", "tap Accept_Btn", "wait 0.6");
+			Assert.Equal(new[] { 3000f, 150f }, new[] { GameMananger.totalCash, GameMananger.totalDiamonds });
 			string ryu = game.Play("tap Arrow_Right_Btn", "wait 0.3", "tap Arrow_Right_Btn", "wait 0.3", "show");
 			Assert.Contains("shopItemNameText: Ryu", ryu);
 			Assert.Contains("[purchaseInfoAnim] RevealPrice", ryu);
