@@ -144,6 +144,10 @@ public static class Host
 				string bools = string.Join(",", a.TrueBools());
 				if (bools.Length > 0 || a.LastState != null) Engine.Output("[" + g.name + "] " + bools + (a.LastState != null ? " state " + a.LastState : ""));
 			}
+			SpriteRenderer r = g.GetComponent<SpriteRenderer>();
+			if (r != null && r.sprite != null) Engine.Output(g.name + ": sprite " + r.sprite.name);
+			AudioSource sound = g.GetComponent<AudioSource>();
+			if (sound != null && sound.isPlaying) Engine.Output(g.name + ": playing " + (sound.clip != null ? sound.clip.name : ""));
 		}
 	}
 }

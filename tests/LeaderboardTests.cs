@@ -37,18 +37,14 @@ public class LeaderboardTests : IDisposable
 
 	string OpenLeaderboard() { return game.Play("wait 0.2", "tap Leaderboards_Btn", "wait 1", "show"); }
 
+	// The board's rows from name, score and hero triples: texts, hero icon and the crowns of ranks 1-3.
 	static string Rows(params string[] rows)
 	{
 		List<string> lines = new List<string>();
-		for (int i = 0; i < rows.Length; i += 2) lines.Add("entryName: " + rows[i] + "\nentryScore: " + rows[i + 1] + "\nentryRank: " + (i / 2 + 1) + ".");
+		for (int i = 0, rank = 1; i < rows.Length; i += 3, rank++)
+			lines.Add("entryName: " + rows[i] + "\nentryScore: " + rows[i + 1] + "\nentryRank: " + rank + ".\ncurCharIcon: sprite charIcons" + rows[i + 2]
+				+ (rank <= 3 ? "\ncrownRend: sprite crownSprites" + (rank - 1) : ""));
 		return string.Join("\n", lines);
-	}
-
-	static List<LeaderboardEntry> Entries()
-	{
-		List<LeaderboardEntry> list = new List<LeaderboardEntry>();
-		foreach (GameObject g in Engine.SceneObjects()) if (g.GetComponent<LeaderboardEntry>() != null) list.Add(g.GetComponent<LeaderboardEntry>());
-		return list;
 	}
 
 	[Fact]
@@ -61,12 +57,8 @@ public class LeaderboardTests : IDisposable
 		string screen = OpenLeaderboard();
 		Assert.Contains("[Death Menu] RevealLeaderboards", screen);
 		Assert.Contains("myRankText: 3.\nmyScoreText: 180", screen);
-		Assert.Contains(Rows("Carol", "300", "Alice", "250", "Bob", "180", "Dave", "90"), screen);
-		List<LeaderboardEntry> entries = Entries();
-		Assert.Same(entries[0].charIcons[4], entries[0].curCharIcon.sprite);
-		Assert.Same(entries[1].charIcons[2], entries[1].curCharIcon.sprite);
-		Assert.Same(entries[2].crownSprites[2], entries[2].crownRend.sprite);
-		Assert.False(entries[3].crownRend.gameObject.activeSelf);
+		Assert.Contains(Rows("Carol", "300", "4", "Alice", "250", "2", "Bob", "180", "1", "Dave", "90", "0"), screen);
+		Assert.Equal(3, screen.Split("crownRend: sprite").Length - 1);
 
 		Transform list = GameObject.Find("Leaderboard").GetComponent<LeaderboardScore>().parentObj.transform;
 		float top = list.localPosition.y;
@@ -77,7 +69,7 @@ public class LeaderboardTests : IDisposable
 		screen = game.Play("tap Exit_Btn", "key T", "key E", "wait 0.5", "show");
 		Assert.Contains("[Death Menu] RevealStart", screen);
 		Assert.Contains("myRankText: 4.", screen);
-		Assert.Contains(Rows("Eve", "500", "Carol", "300"), screen);
+		Assert.Contains(Rows("Eve", "500", "3", "Carol", "300", "4"), screen);
 	}
 
 	[Fact]
@@ -106,7 +98,7 @@ public class LeaderboardTests : IDisposable
 		File.WriteAllText(board, "Twenty-five letters long!\t100\t0\n");
 		LaunchAs("Bartholomew Montgomery-Smythe", 250, 0);
 		string screen = OpenLeaderboard();
-		Assert.Contains(Rows("Bartholomew Montgomery...", "250", "Twenty-five letters long!", "100"), screen);
+		Assert.Contains(Rows("Bartholomew Montgomery...", "250", "0", "Twenty-five letters long!", "100", "0"), screen);
 	}
 
 	[Fact]

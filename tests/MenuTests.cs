@@ -84,12 +84,12 @@ public class MenuTests
 			game.Launch().Play("wait 0.5");
 			Assert.True(Music().isPlaying);
 			Assert.Contains("[Death Menu] RevealOptions", game.Play("tap Settings_Btn", "wait 0.5", "show"));
-			game.Play("tap Sounds_Btn", "tap AutoAim_Btn");
+			string off = game.Play("tap Sounds_Btn", "tap AutoAim_Btn", "show");
 			DeathMenu menu = Menu();
 			Assert.False(GameMananger.sounds);
 			Assert.False(GameMananger.autoAim);
-			Assert.False(Music().isPlaying);
-			Assert.Same(menu.checkBoxIcons[1], menu.soundCheckBox.sprite);
+			Assert.DoesNotContain("GeneralSounds: playing", off);
+			Assert.Contains("soundCheckBox: sprite checkBoxIcons1", off);
 			Assert.Same(menu.checkBoxIcons[1], menu.autoAimCheckBox.sprite);
 			Assert.Contains("[Death Menu] RevealStart", game.Play("tap Exit_Btn", "wait 0.5", "show"));
 			Assert.Equal(0, PlayerPrefs.GetInt("Sounds"));
