@@ -143,7 +143,7 @@ namespace UnityEngine
 		public void AddEvent(string onBool, float time, string method) { events.Add(new KeyValuePair<string, KeyValuePair<float, string>>(onBool, new KeyValuePair<float, string>(time, method))); }
 		List<KeyValuePair<Collider, string[]>> reveals = new List<KeyValuePair<Collider, string[]>>();
 		/// host: collider "c" answers only while one of "onBools" is true, as the clips that slide it in and out would have it.
-		public void Reveals(Collider c, params string[] onBools) { reveals.Add(new KeyValuePair<Collider, string[]>(c, onBools)); SetBool(onBools[0], GetBool(onBools[0])); }
+		public void Reveals(Collider c, params string[] onBools) { reveals.Add(new KeyValuePair<Collider, string[]>(c, onBools)); c.enabled = Array.Exists(onBools, GetBool); }
 		/// host: the bools that are true.
 		public IEnumerable<string> TrueBools() { foreach (KeyValuePair<string, bool> b in bools) if (b.Value) yield return b.Key; }
 		internal void CopyFrom(Animator a)
