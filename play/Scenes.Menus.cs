@@ -59,6 +59,7 @@ public static partial class Scenes
 		menu.purchaseInfoAnim.Reveals(menu.infoBarGoldBtn.GetComponent<Collider>(), "RevealPrice");
 		menu.purchaseInfoAnim.Reveals(menu.infoBarDiamondBtn.GetComponent<Collider>(), "RevealPrice", "RevealDiamondsOnly");
 		menu.purchaseInfoAnim.Reveals(menu.infoBarDollarBtn.GetComponent<Collider>(), "RevealDollar");
+		menu.purchaseInfoAnim.Reveals(menu.playBtnShop.GetComponent<Collider>(), "RevealStats");
 		menu.xpBarMask.transform.localPosition = new Vector3(1, 0, 0);
 		menu.selectorGuideAnim.gameObject.AddComponent<SpriteRenderer>();
 		menu.soundCheckBox.transform.SetParentLocal(menu.soundBtn.transform);

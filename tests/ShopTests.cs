@@ -34,9 +34,11 @@ public class ShopTests
 			string confirm = game.Play("tap InfoBar_GoldPrice", "show");
 			Assert.Contains("shopConfirmHeaderText: Unlock for", confirm);
 			Assert.Contains("shopConfirmText: 2000", confirm);
-			game.Play("tap Decline_Btn", "wait 0.6");
+			string unpaid = game.Play("tap Decline_Btn", "wait 0.6", "tap Play_Btn_Shop", "wait 2", "show");
 			Assert.Equal(3000f, GameMananger.totalCash);
 			Assert.False(GameMananger.charUnlocks[2]);
+			Assert.Contains("[Death Menu] RevealShop", unpaid);
+			Assert.Equal(0, PlayerPrefs.GetInt("curSelectedChar"));
 
 			string bought = game.Play("tap InfoBar_GoldPrice", "tap Accept_Btn", "wait 0.6", "show");
 			Assert.Contains("shopTotalGoldText: 1000", bought);
