@@ -218,6 +218,7 @@ namespace UnityEngine
 		internal bool awoken, started;
 
 		public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine); }
+		public void StopCoroutine(Coroutine routine) { routine.done = true; }
 		public void Invoke(string methodName, float time) { Engine.Invoke(this, methodName, time); }
 		public static void print(object message) { Debug.Log(message); }
 	}

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
@@ -32,7 +33,7 @@ public class AchievementTests
 			Assert.True(ScreenY("Claim 13") < 0);
 			game.Play("swipe up", "release", "wait 1.5");
 			Assert.InRange(ScreenY("Claim 13"), 0, Screen.height);
-			string claimed = game.Play("tap Claim 13", "wait 0.5", "show");
+			string claimed = game.Play("tap Claim 13", "wait 1", "show");
 			Assert.Contains("totalStarsText: 90", claimed);
 			Assert.Contains("claimableText: 1", claimed);
 			Assert.Contains("descriptionText: Get to the level (2/5)\nprogressText: 10/20\nrewardText: 20", claimed);
@@ -92,6 +93,21 @@ public class AchievementTests
 			Assert.Equal(0, PlayerPrefs.GetInt("CurStarStage"));
 			Assert.Equal(0f, GameMananger.totalStars);
 			Assert.Equal(0f, PlayerPrefs.GetFloat("TotalDiamonds"));
+		}
+	}
+
+	[Fact]
+	public void TheLastStarRewardIsClaimedAndThenAllAreComplete()
+	{
+		List<object> save = new List<object> { "CurStarStage", 5 };
+		for (int i = 0; i < 18; i++) save.AddRange(new object[] { "CurAchievementStage" + i.ToString("00"), 5 });
+		using (Game game = Saved(save.ToArray()))
+		{
+			Assert.Contains("/1875\nstarsRewardText: 20", game.Play("tap Achievements_Btn", "wait 0.5", "show"));
+			string claimed = game.Play("tap Claim Star Reward", "wait 0.5", "show");
+			Assert.Equal(20f, PlayerPrefs.GetFloat("TotalDiamonds"));
+			Assert.Equal(6, PlayerPrefs.GetInt("CurStarStage"));
+			Assert.Contains("starsProgressText: Complete", claimed);
 		}
 	}
 

@@ -82,6 +82,23 @@ public class DeathTests
 		}
 	}
 
+	[Fact]
+	public void XpThatExactlyFillsTheBarLevelsUpSavesAndFreesTheButtons()
+	{
+		using (Game game = Saved(2, 12.5f, 0f))
+		{
+			game.Play("wait 1", "tap Play_Btn", "wait 1");
+			GameMananger.curScore = 100f;
+			Transform player = GameObject.FindGameObjectWithTag("Player").transform;
+			player.position = new Vector3(player.position.x, -15f, 0f);
+			Assert.Contains("levelUpHeaderText: LEVEL UP!", game.Play("wait 4", "show"));
+			game.Play("tap LevelUp_Accept_Btn", "wait 1");
+			Assert.Equal(3, PlayerPrefs.GetInt("playerLevel"));
+			Assert.Equal(0f, PlayerPrefs.GetFloat("playerXp"));
+			Assert.Contains("[Death Menu] RevealStart", game.Play("key Escape", "wait 2", "show"));
+		}
+	}
+
 	[Theory]
 	[InlineData(2, 100f, 0f, "100", "")]
 	[InlineData(3, 0f, 0f, "Unlocked", "SHOP!")]

@@ -109,5 +109,7 @@ public class LeaderboardTests : IDisposable
 		Assert.Contains("loadingText: Internet error.", screen);
 		Assert.Contains("[Death Menu] RevealStart", screen);
 		Assert.False(File.Exists(board));
+		Assert.DoesNotContain("Exception", game.Play("key E", "wait 0.2"));
+		Assert.True(GameMananger.myEntryRecievd);
 	}
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using UnityEngine;
 using Xunit;
 
@@ -23,10 +24,13 @@ public class QuestTests
 	}
 
 	[Fact]
-	public void SignGivesAQuestThatTheRunCompletesForCoinsDiamondsAndATimer()
+	public void SignGivesAQuestThatTheRunCompletesForCoinsDiamondsAndATimerThatAChangeOfCultureKeeps()
 	{
+		CultureInfo culture = CultureInfo.CurrentCulture;
 		using (Game game = new Game())
+		try
 		{
+			CultureInfo.CurrentCulture = new CultureInfo("ko-KR");
 			string sign = TapSign(game, 1, 1, 0, -1, 0f, 0f, -1);
 			Assert.Contains("speechText: Travel 100 meters  / this run", sign);
 			Assert.Equal(1, PlayerPrefs.GetInt("QuestActive"));
@@ -44,6 +48,29 @@ public class QuestTests
 			Assert.False(GameMananger.questAvailable || GameMananger.questActive);
 			TimeSpan left = DateTime.Parse(PlayerPrefs.GetString("questTimer")) - DateTime.Now;
 			Assert.InRange(left.TotalHours, 11.99, 12.0);
+
+			CultureInfo.CurrentCulture = new CultureInfo("en-US");
+			game.Launch();
+			Assert.InRange((GameMananger.dateTimeQuestAvailable - DateTime.Now).TotalHours, 11.98, 12.0);
+			Assert.False(GameMananger.questAvailable);
+		}
+		finally { CultureInfo.CurrentCulture = culture; }
+	}
+
+	[Fact]
+	public void QuestCompletedJustBeforeDeathCountsTheRunOnce()
+	{
+		using (Game game = new Game())
+		{
+			TapSign(game, 1, 1, 0, -1, 0f, 0f, -1);
+			GameMananger.curScore = 100f;
+			Transform player = GameObject.FindGameObjectWithTag("Player").transform;
+			game.Play("wait 1");
+			Assert.True(GameMananger.questJustComplete);
+			player.position = new Vector3(player.position.x, -15f, 0f);
+			Assert.Contains("[Death Menu] RevealDeath", game.Play("wait 4", "show"));
+			Assert.Equal(GameMananger.curScore, GameMananger.aTotalDistance);
+			Assert.Equal(GameMananger.curScore, PlayerPrefs.GetFloat("aProgressTotalDistance"));
 		}
 	}
 
@@ -134,6 +161,8 @@ public class QuestTests
 		{
 			string sign = TapSign(game, level, 0, 0, 5, 0f, 0f, 12, rated);
 			Assert.Contains(asks ? "speechHeaderText: Like the game?" : "speechHeaderText: Next quest in:", sign);
+			GameMananger.dateTimeQuestAvailable = DateTime.Now;
+			Assert.Contains("state WoodSign_Idle", game.Play("wait 1.1", "show"));
 			string tap = game.Play("tap RateUs_Btn", "wait 1");
 			Assert.Equal(asks, tap.Contains("URL opened: https://play.google.com/store/apps/details?id=com.CalneLor.GrappleGuy"));
 			Assert.Equal(asks ? 1 : rated, PlayerPrefs.GetInt("RatedGame"));

@@ -338,23 +338,23 @@ public class DeathMenu : MonoBehaviour
 
 			if(curCashDisplay < 10000)
 			{
-				deathTotalCash.fontSize = 100;
+				deathCurCash.fontSize = 100;
 			}
 			else if (curCashDisplay >= 10000 && curCashDisplay < 100000) 
 			{
-				deathTotalCash.fontSize = 90;
+				deathCurCash.fontSize = 90;
 			}
 			else if (curCashDisplay >= 100000 && curCashDisplay < 1000000) 
 			{
-				deathTotalCash.fontSize = 80;
+				deathCurCash.fontSize = 80;
 			}
-			else if (curCashDisplay >= 1000000 && curCashDisplay < 1000000) 
+			else if (curCashDisplay >= 1000000 && curCashDisplay < 10000000) 
 			{
-				deathTotalCash.fontSize = 70;
+				deathCurCash.fontSize = 70;
 			}
 			else if (curCashDisplay >= 1000000) 
 			{
-				deathTotalCash.fontSize = 55;
+				deathCurCash.fontSize = 55;
 			}
 
 
@@ -926,6 +926,7 @@ public class DeathMenu : MonoBehaviour
 		if (GameMananger.questJustComplete == true) {
 			yield return new WaitForSeconds (2.1f);
 			StartCoroutine (ActivateDeathScreen ());
+			yield break;
 		}
 		else {
 			gameGuiRef.RemoveGUI ();
@@ -1880,7 +1881,9 @@ public class DeathMenu : MonoBehaviour
 				if (restXp > 0) {
 					StartCoroutine (AddXp (restXp));
 				} else if (restXp <= 0) {
+					btnClickWaiting = false;
 					RevealMainButtons ();
+					SaveLoad.SaveStats ("XP counting finished");
 				}
 								
 			} else {
@@ -2097,7 +2100,7 @@ public class DeathMenu : MonoBehaviour
 			levelUpText01.color = Color.white;
 			levelUpText02.gameObject.transform.localScale = new Vector3 (0.32f, 0.32f, 0.32f);
 			levelUpText02.transform.localPosition = new Vector3 (0, -0.11f, levelUpText02.transform.localPosition.z);
-			levelUpText02.color = new Color (255, 232, 0);
+			levelUpText02.color = new Color (1f, 232f / 255f, 0f);
 			levelUpText01.gameObject.SetActive (true);
 			levelUpText02.gameObject.SetActive (true);
 			levelUpText01.text = coinText;

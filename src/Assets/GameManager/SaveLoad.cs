@@ -120,7 +120,7 @@ public class SaveLoad
 	public static void SaveTimers()
 	{
 		//QUEST TIMER
-		PlayerPrefs.SetString("questTimer", GameMananger.dateTimeQuestAvailable.ToString());
+		PlayerPrefs.SetString("questTimer", GameMananger.dateTimeQuestAvailable.ToString("o"));
 	}
 
 	public static void SaveTutorialComplete()
@@ -240,7 +240,8 @@ public class SaveLoad
 
 		//LOADING TIMERS//
 		string questTimer = PlayerPrefs.GetString("questTimer");
-		DateTime questTimerConvert = DateTime.Parse(questTimer);
+		DateTime questTimerConvert;
+		DateTime.TryParse(questTimer, out questTimerConvert);
 
 		GameMananger.dateTimeQuestAvailable = questTimerConvert;
 
@@ -266,7 +267,7 @@ public class SaveLoad
 	public static void SetupSaveFiles()
 	{
 		DeleteAll("SetupSaveFiles");
-		PlayerPrefs.SetString("questTimer", DateTime.Now.ToString());
+		PlayerPrefs.SetString("questTimer", DateTime.Now.ToString("o"));
 		PlayerPrefs.SetInt("FirstLoad", GameMananger.firstLoad);
 		SaveStats("SetupSaveFiles");
 

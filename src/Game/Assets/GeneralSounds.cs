@@ -25,6 +25,7 @@ public class GeneralSounds : MonoBehaviour {
 	public float fadeInTime;
 	public float fadeOutTime;
 
+	private Coroutine fade;
 
 	void Start () {
 		PlayMusic ();
@@ -45,6 +46,7 @@ public class GeneralSounds : MonoBehaviour {
 	}
 
 	public void TurnOffMusic () {
+		if (fade != null) StopCoroutine (fade);
 		myAudioSource.Stop ();
 	}
 
@@ -53,10 +55,11 @@ public class GeneralSounds : MonoBehaviour {
 		if (GameMananger.sounds) {
 
 			float endTime = Time.time + 3f;
+			float startVolume = myAudioSource.volume;
 
 			while (myAudioSource.volume > 0f) {
 
-					myAudioSource.volume -= myVolume * Time.deltaTime * fadeOutTime;
+					myAudioSource.volume -= startVolume * Time.deltaTime * fadeOutTime;
 
 					//Waits for next frame
 					yield return new WaitForEndOfFrame ();
@@ -79,12 +82,14 @@ public class GeneralSounds : MonoBehaviour {
 	}
 
 	public void StartActionMusic () {
-		StartCoroutine (FadeMusicInOut (actionMusic, actionMusicVolume));
+		if (fade != null) StopCoroutine (fade);
+		fade = StartCoroutine (FadeMusicInOut (actionMusic, actionMusicVolume));
 	}
 
 	public void StartMenuMusic () {
 		if (GameMananger.sounds) {
-			StartCoroutine (FadeMusicInOut (menuMusic, menuMusicVolume));
+			if (fade != null) StopCoroutine (fade);
+			fade = StartCoroutine (FadeMusicInOut (menuMusic, menuMusicVolume));
 		}
 	}
 

@@ -43,14 +43,15 @@ public class Achievement_Controller : MonoBehaviour
 
 	void UpdateStarsDisplay()
 	{
+		int stage = Mathf.Min (GameMananger.aStageStarsCompleted, starsGoals.Length - 1);
 		totalStarsText.text = GameMananger.totalStars.ToString("F0");
-		starsProgressText.text = GameMananger.totalStars + "/" + starsGoals[GameMananger.aStageStarsCompleted];
-		starsRewardText.text = starsRewards[GameMananger.aStageStarsCompleted].ToString("F0");
+		starsProgressText.text = GameMananger.totalStars + "/" + starsGoals[stage];
+		starsRewardText.text = starsRewards[stage].ToString("F0");
 		diamondIconObj.SetActive (true);
 		moonGuyIconObj.SetActive (false);
 
 		float curStars = GameMananger.totalStars;
-		float curGoal = starsGoals [GameMananger.aStageStarsCompleted];
+		float curGoal = starsGoals [stage];
 
 		curPercentToGoal = curStars / curGoal;
 		totalStarsXpRevealerObj.transform.localPosition = new Vector3(curPercentToGoal * totalStarsProgressBarMax, totalStarsXpRevealerObj.transform.localPosition.y, totalStarsXpRevealerObj.transform.localPosition.z);
@@ -63,7 +64,7 @@ public class Achievement_Controller : MonoBehaviour
 		else
 			nextRewardClaimBtnRend.sprite = claimBtnSprites[0];
 
-		if(starsRewards[GameMananger.aStageStarsCompleted] == 0)
+		if(starsRewards[stage] == 0)
 		{
 			starsRewardText.text = "1";
 			diamondIconObj.SetActive (false);
@@ -71,7 +72,7 @@ public class Achievement_Controller : MonoBehaviour
 		}
 
 		//completed achievements
-		if (GameMananger.aStageStarsCompleted >= starsGoals.Length - 1) 
+		if (GameMananger.aStageStarsCompleted >= starsGoals.Length) 
 		{
 			starsProgressText.text = "Complete";
 			nextRewardClaimBtnRend.gameObject.SetActive (false);
@@ -364,6 +365,7 @@ public class Achievement_Controller : MonoBehaviour
 		UpdateAchievementList();
 		UpdateStarsDisplay();
 		SaveLoad.SaveStats ("Achievement_Complete");
+		GameMananger.totalStars = starsBeforeAdding;
 	}
 
 	public void UpdateAchievementList()

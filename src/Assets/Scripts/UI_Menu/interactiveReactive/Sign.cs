@@ -34,7 +34,7 @@ public class Sign : MonoBehaviour {
 
 		foreach (Touch touch in Input.touches){
 			if (touch.phase == TouchPhase.Began){
-				ray = Camera.main.ScreenPointToRay(Input.mousePosition);
+				ray = Camera.main.ScreenPointToRay(touch.position);
 				if (Physics.Raycast(ray, out hit, 20) && hit.transform.name == "WoodSign(Clone)"){
 					if(!GameMananger.menuActive){
 						ClickWoodSign();
@@ -56,9 +56,11 @@ public class Sign : MonoBehaviour {
 		else if(!GameMananger.questAvailable && GameMananger.questActive){
 			attentionRenderer.sprite = attentionSprites[1];
 		}
-		else if(!GameMananger.questAvailable && !GameMananger.questActive && !isRatingNow){
+		else if(!GameMananger.questAvailable && !GameMananger.questActive){
 			attentionRenderer.sprite = attentionSprites[0];
-			UpdateQuestTimer();
+			if(!isRatingNow){
+				UpdateQuestTimer();
+			}
 
 			if(System.DateTime.Now >= GameMananger.dateTimeQuestAvailable){
 				woodSignAnim.Play("WoodSign_Idle");
