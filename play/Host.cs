@@ -70,6 +70,7 @@ public static class Host
 				Frames(1);
 				break;
 			case "swipe":
+				if (w.Length < 2 || Array.IndexOf(new[] { "left", "right", "up", "down" }, w[1]) < 0) goto default;
 				Vector2 d = w[1] == "left" ? new Vector2(-1, 0) : w[1] == "right" ? new Vector2(1, 0) : w[1] == "up" ? new Vector2(0, 1) : new Vector2(0, -1);
 				held = new Vector2(Screen.width / 2, Screen.height / 2); heldStarted = false; swipeDelta = d * 20f;
 				Frames(6);
@@ -78,11 +79,15 @@ public static class Host
 				if (held.HasValue) { Vector2 p = held.Value; held = null; Frame(new Touch { position = p, phase = TouchPhase.Ended }); }
 				break;
 			case "key":
-				Input.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), w[1]));
+				KeyCode key;
+				if (w.Length < 2 || !Enum.TryParse(w[1], out key)) goto default;
+				Input.PressKey(key);
 				Frames(1);
 				break;
 			case "wait":
-				Frames((int)Math.Round(float.Parse(w[1], CultureInfo.InvariantCulture) * 60f));
+				float seconds;
+				if (w.Length < 2 || !float.TryParse(w[1], NumberStyles.Float, CultureInfo.InvariantCulture, out seconds)) goto default;
+				Frames((int)Math.Round(seconds * 60f));
 				break;
 			case "show":
 				Show();

@@ -21,4 +21,15 @@ public class LaunchTests
 			Assert.True(GameMananger.shopUnlocked);
 		}
 	}
+
+	[Fact]
+	public void MistypedCommandsAreReportedAndThePlayGoesOn()
+	{
+		using (Game game = new Game())
+		{
+			string printed = game.Launch().Play("swipe", "key Escpe", "key", "wait", "key Escape", "wait 1", "show");
+			Assert.Equal(4, printed.Split("Unknown command:").Length - 1);
+			Assert.Contains("shopConfirmHeaderText: Quit game?", printed);
+		}
+	}
 }
