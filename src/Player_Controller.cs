@@ -135,7 +135,7 @@ public class Player_Controller : MonoBehaviour
 
         foreach (Touch inputFinger in Input.touches) //gravityButton
         {
-            backdropRay = Camera.main.ScreenPointToRay(Input.mousePosition);
+            backdropRay = Camera.main.ScreenPointToRay(inputFinger.position);
             if (Physics.Raycast(backdropRay, out backdropHit, 20.0f))
             {
 
@@ -183,7 +183,7 @@ public class Player_Controller : MonoBehaviour
                     foreach (Touch inputFinger in Input.touches)
                     {
                         GameMananger.playerJustTapped = true;
-                        backdropRay = Camera.main.ScreenPointToRay(Input.mousePosition);
+                        backdropRay = Camera.main.ScreenPointToRay(inputFinger.position);
 
                         if (Physics.Raycast(backdropRay, out backdropHit, 20.0f) && backdropHit.transform.tag != "Button")
                         {
@@ -282,7 +282,7 @@ public class Player_Controller : MonoBehaviour
                 {
                     foreach (Touch inputFinger in Input.touches)
                     {
-                        backdropRay = Camera.main.ScreenPointToRay(Input.mousePosition);
+                        backdropRay = Camera.main.ScreenPointToRay(inputFinger.position);
                         if (Physics.Raycast(backdropRay, out backdropHit, 20.0f) && backdropHit.transform.tag != "Button")
                         {
                             if (curTouch == touchInputs.NoTouch)
@@ -293,7 +293,7 @@ public class Player_Controller : MonoBehaviour
                                     {
                                         if (GameMananger.autoAim == false)
                                         {
-                                            Vector3 screenTouchPos = Camera.main.ScreenToWorldPoint(Input.GetTouch(0).position); //Normal start cast 
+                                            Vector3 screenTouchPos = Camera.main.ScreenToWorldPoint(inputFinger.position); //Normal start cast 
                                             slingRef.ShootSling(screenTouchPos);
                                         }
                                         else if (GameMananger.autoAim == true)
@@ -304,12 +304,12 @@ public class Player_Controller : MonoBehaviour
                                             for (int i = 0; i < spawnerRef.activeHooks.Count; i++)
                                             {
                                                 float dist = playerColPos.x - spawnerRef.activeHooks[i].gameObject.transform.position.x;
-                                                if (Mathf.Abs( dist) < spawnerRef.closeHookDist1)
+                                                if (Mathf.Abs( dist) < Mathf.Abs(spawnerRef.closeHookDist1))
                                                 {
                                                      spawnerRef.closestHookIndex1 = i;
                                                      spawnerRef.closeHookDist1 = dist;
                                                 }
-                                                else if (Mathf.Abs( dist) < spawnerRef.closeHookDist2)
+                                                else if (Mathf.Abs( dist) < Mathf.Abs(spawnerRef.closeHookDist2))
                                                 {
                                                    spawnerRef.closestHookIndex2 = i;
                                                    spawnerRef.closeHookDist2 = dist;
@@ -427,7 +427,7 @@ public class Player_Controller : MonoBehaviour
             {
                 foreach (Touch inputFinger in Input.touches)
                 {
-                    backdropRay = Camera.main.ScreenPointToRay(Input.mousePosition);
+                    backdropRay = Camera.main.ScreenPointToRay(inputFinger.position);
                     if (Physics.Raycast(backdropRay, out backdropHit, 20.0f))
                     {
                         if (inputFinger.phase == TouchPhase.Began)

@@ -146,31 +146,70 @@ public class RunTests
 
 			p = Fly(game, -6f, -1f, 10f, 0f, "wait 0.1");
 			Assert.Equal(Player_Info.States.InAir, p.infoRef.curState);
-			Assert.True(p.moveAmount.x < 0f && p.transform.position.x < -5.4f);
+			Assert.Equal(-5f, p.moveAmount.x, 1);
+			Assert.True(p.transform.position.x < -5.4f);
 			Assert.Equal("Camera_Shake02", camera.LastState);
 
 			p = Fly(game, 0f, -3.5f, 0f, 12f, "wait 0.3");
 			Assert.True(p.transform.position.y < -1.45f && p.moveAmount.y < 0f);
+
+			p.ChangeStateToGrounded();
+			Put(p, 0f, 50f);
+			game.Play("wait 0.1");
+			Assert.Equal(Player_Info.States.InAir, p.infoRef.curState);
 		}
 	}
 
 	[Theory]
-	[InlineData(true, 4f, 1)]
-	[InlineData(true, 6f, 0)]
-	[InlineData(false, 6f, 1)]
-	public void AutoAimTakesTheHookBehindUnlessTheOneAheadIsAtMostThreeFartherAndOffItAimsAtTheTouch(bool autoAim, float ahead, int chosen)
+	[InlineData(true, -2f, 4f, 1)]
+	[InlineData(true, -2f, 6f, 0)]
+	[InlineData(true, 8f, -1f, 1)]
+	[InlineData(false, -2f, 6f, 1)]
+	public void AutoAimTakesTheNearestHookBehindUnlessTheOneAheadIsAtMostThreeFartherAndOffItAimsAtTheTouch(bool autoAim, float first, float second, int chosen)
 	{
 		using (Game game = Endless("AutoAim=" + (autoAim ? 1 : 0)))
 		{
 			List<Hooks> hooks = Spawner().activeHooks;
 			float x = Camera.main.transform.position.x + 2f;
 			foreach (Hooks h in hooks) Put(h, x + 100f, -2f);
-			Put(hooks[0], x - 2f, -2f);
-			Put(hooks[1], x + ahead, -2f);
+			Put(hooks[0], x + first, -2f);
+			Put(hooks[1], x + second, -2f);
 			Player_Controller p = Fly(game, x, -2f, 0f, 0f, "wait 0.02");
 			Vector3 touch = Camera.main.WorldToScreenPoint(hooks[1].transform.position);
 			game.Play("tap " + touch.x.ToString(CultureInfo.InvariantCulture) + " " + touch.y.ToString(CultureInfo.InvariantCulture), "wait 0.3");
 			Assert.Equal(hooks[chosen].gameObject, p.slingRef.curHook);
+		}
+	}
+
+	// One frame with a finger held at one spot and a second finger touching down at another.
+	static void SecondFinger(Vector2 held, Vector2 began)
+	{
+		Input.SetTouches(new Touch { position = held, phase = TouchPhase.Stationary }, new Touch { position = began, phase = TouchPhase.Began });
+		Engine.Step();
+	}
+
+	static Vector2 ScreenSpot(Component c) { return Camera.main.WorldToScreenPoint(c.transform.position); }
+
+	[Fact]
+	public void ASecondFingerPressesTheGravityButtonOrAimsTheHookWhereItTouches()
+	{
+		using (Game game = Endless("AutoAim=0"))
+		{
+			List<Hooks> hooks = Spawner().activeHooks;
+			float x = Camera.main.transform.position.x + 2f;
+			foreach (Hooks h in hooks) Put(h, x + 100f, -2f);
+			Put(hooks[0], x - 3f, -2f);
+			Put(hooks[1], x + 3f, -2f);
+			Player_Controller p = Fly(game, x, -2f, 0f, 0f, "wait 0.02");
+			Vector2 button = ScreenSpot(GameObject.Find("Gravity Button").GetComponent<BoxCollider>());
+			SecondFinger(ScreenSpot(hooks[0]), button);
+			string screen = game.Screen();
+			Assert.Contains("[Gravity Button] Click", screen);
+			Assert.Contains("[CameraMan] Gravity", screen);
+			Assert.Equal(Player_Slinger.SlingStates.Ready, p.slingRef.curSlingState);
+			SecondFinger(button, ScreenSpot(hooks[1]));
+			game.Play("wait 0.3");
+			Assert.Equal(hooks[1].gameObject, p.slingRef.curHook);
 		}
 	}
 

@@ -17,7 +17,7 @@ public class Player_Buttons : MonoBehaviour {
 	{
 		foreach (Touch touch in Input.touches)
 		{
-			ray = Camera.main.ScreenPointToRay(Input.mousePosition);
+			ray = Camera.main.ScreenPointToRay(touch.position);
 
 			//Detection button press:
 			if(touch.phase == TouchPhase.Began)

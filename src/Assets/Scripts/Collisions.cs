@@ -74,19 +74,27 @@ public class Collisions : MonoBehaviour
         myRay = new Ray(rayPosList[0].transform.position, Vector3.down);
         if (Physics.Raycast(myRay, out myRayHit, 30))
         {
-            if (myRayHit.distance > rayVerticalLength + 1 && myRayHit.transform.tag == "Platform")
+            if (myRayHit.distance > rayVerticalLength + 1)
             {
                 numHit++;
             }
+        }
+        else
+        {
+            numHit++;
         }
 
         myRay = new Ray(rayPosList[1].transform.position, Vector3.down);
         if (Physics.Raycast(myRay, out myRayHit, 30))
         {
-            if (myRayHit.distance > rayVerticalLength + 1 && myRayHit.transform.tag == "Platform")
+            if (myRayHit.distance > rayVerticalLength + 1)
             {
                 numHit++;
             }
+        }
+        else
+        {
+            numHit++;
         }
 
         if (numHit == 2)
@@ -329,9 +337,9 @@ public class Collisions : MonoBehaviour
         {
             if (collisionDetectedGeneral)
             {
-                CollisionDetected();
-
                 speedBeforeCrash = playerControllerRef.speedXYNormal;
+
+                CollisionDetected();
             }
         }
 

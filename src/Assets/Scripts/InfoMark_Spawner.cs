@@ -93,6 +93,7 @@ public class InfoMark_Spawner : MonoBehaviour {
 	{
 		if(stage04Done == false)
 		{
+			stage04Done = true;
 			//Turn off existing info-objs
 			tutorialInfoList[0].SetOpacity(0.0f);
 			tutorialInfoList[1].SetOpacity(0.0f);

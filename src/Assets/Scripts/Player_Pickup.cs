@@ -55,16 +55,17 @@ public class Player_Pickup : MonoBehaviour {
 	
 	private IEnumerator PlatformTrigger () {
 
+		GameObject myCol = curCol;
 		GameMananger.menuActive = true;
 
 		yield return new WaitForSeconds (0.5f);
 
 		if (controlRef.infoRef.curState == Player_Info.States.Grounded) {
-			if (curCol.gameObject.transform.name == "PlatformTrigger") {
+			if (myCol.gameObject.transform.name == "PlatformTrigger") {
 						GameMananger.tutWaitForPlayer = false;
 						GameMananger.menuActive = true;
-						GameMananger.prevPlatformPos = curCol.transform.position;
-						curCol.gameObject.SetActive (false);
+						GameMananger.prevPlatformPos = myCol.transform.position;
+						myCol.gameObject.SetActive (false);
 				}
 		} else {
 			//allow another trigger to occur

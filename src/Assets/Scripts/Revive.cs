@@ -32,7 +32,7 @@ public class Revive : MonoBehaviour {
 		if (countdownIsRunning) {
 			foreach (Touch touch in Input.touches) {
 				if (touch.phase == UnityEngine.TouchPhase.Began) {
-					ray = Camera.main.ScreenPointToRay (Input.mousePosition);
+					ray = Camera.main.ScreenPointToRay (touch.position);
 					if (Physics.Raycast (ray, out hit, 20)) {
 						if (hit.transform.name == "Diamond_Btn") {
 							if (GameMananger.totalDiamonds >= diamondPrice) {

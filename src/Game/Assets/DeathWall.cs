@@ -110,11 +110,11 @@ public class DeathWall : MonoBehaviour {
 
 		yield return new WaitForSeconds (shortStopTime);
 
-		curSpeed = tempSpeed;
+		curSpeed = Mathf.Max (curSpeed, tempSpeed);
 
 		yield return new WaitForSeconds (1);
 
-		if (curSpeed != tempSpeed) {
+		if (curSpeed < tempSpeed) {
 			curSpeed = tempSpeed;
 		}
 	}

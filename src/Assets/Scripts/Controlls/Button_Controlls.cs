@@ -13,7 +13,7 @@ public class Button_Controlls : MonoBehaviour
             if (touch.phase == TouchPhase.Began)
             {
                 // Construct a ray from the current pointer position
-                ray = Camera.main.ScreenPointToRay(Input.mousePosition);
+                ray = Camera.main.ScreenPointToRay(touch.position);
                 if (Physics.Raycast(ray, out hit, 20))
                 {
                     if (hit.transform.name == "Icon_Characters_256_POT"){

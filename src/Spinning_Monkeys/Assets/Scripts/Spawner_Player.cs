@@ -216,7 +216,7 @@ public class Spawner_Player : MonoBehaviour {
 		coinList[coinIndex].gameObject.GetComponent<Coin>().SpawnCoin(myValue);
 		coinList[coinIndex].transform.position = pos;
 		coinIndex++;
-		if(coinIndex >= coinList.Count-1)
+		if(coinIndex >= coinList.Count)
 		{
 			coinIndex = 0;
 		}

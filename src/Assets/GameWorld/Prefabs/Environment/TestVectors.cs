@@ -25,9 +25,9 @@ public class TestVectors : MonoBehaviour
     Vector3 tempVector = B - A;
     print("B - A = " + tempVector);
 
-    Vector3 tempVectorNormalize = new Vector3( tempVector.x / tempVector.x,
-                                              tempVector.y / tempVector.y,
-                                              tempVector.z / tempVector.z   );
+    Vector3 tempVectorNormalize = new Vector3( tempVector.x / tempVector.magnitude,
+                                              tempVector.y / tempVector.magnitude,
+                                              tempVector.z / tempVector.magnitude   );
 
     print("tempVectorNormalize: " + tempVectorNormalize);
 
@@ -42,12 +42,12 @@ public class TestVectors : MonoBehaviour
     float angleA;
     float angleA2;
 
-    angleA = side_a * side_a + side_b * side_b - side_a * side_a;
+    angleA = side_a * side_a + side_b * side_b - side_c * side_c;
 
     angleA /= (2 * side_a * side_b);
     print("Vinkel A: " + angleA);
 
-    angleA2 = Mathf.Cos(0.08928572f);
+    angleA2 = Mathf.Acos(angleA) * Mathf.Rad2Deg;
     print("Vinkel A grad: " + angleA2);
   }
 	
