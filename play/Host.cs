@@ -11,6 +11,8 @@ public static class Host
 	static Vector2? held;
 	static bool heldStarted;
 	static Vector2 swipeDelta;
+	static readonly Dictionary<string, Vector2> Directions = new Dictionary<string, Vector2> {
+		{ "left", new Vector2(-1, 0) }, { "right", new Vector2(1, 0) }, { "up", new Vector2(0, 1) }, { "down", new Vector2(0, -1) } };
 
 	public static void Main(string[] args)
 	{
@@ -70,8 +72,8 @@ public static class Host
 				Frames(1);
 				break;
 			case "swipe":
-				if (w.Length < 2 || Array.IndexOf(new[] { "left", "right", "up", "down" }, w[1]) < 0) goto default;
-				Vector2 d = w[1] == "left" ? new Vector2(-1, 0) : w[1] == "right" ? new Vector2(1, 0) : w[1] == "up" ? new Vector2(0, 1) : new Vector2(0, -1);
+				Vector2 d;
+				if (w.Length < 2 || !Directions.TryGetValue(w[1], out d)) goto default;
 				held = new Vector2(Screen.width / 2, Screen.height / 2); heldStarted = false; swipeDelta = d * 20f;
 				Frames(6);
 				break;

@@ -55,15 +55,16 @@ public class LeaderboardScore : MonoBehaviour {
 			GSData scriptData = response.ScriptData;
 
 			//No entry yet, or the request failed: nothing to show, but the entry is answered.
-			if(response.HasErrors || ((GSTypedResponse)response).BaseData.GetGSData("highScoreLeaderboard") == null)
+			GSData myEntry = ((GSTypedResponse)response).BaseData.GetGSData("highScoreLeaderboard");
+			if(response.HasErrors || myEntry == null)
 			{
 				GameMananger.myEntryRecievd = true;
 				return;
 			}
 			
-			int myRank = (int)((GSTypedResponse)response).BaseData.GetGSData("highScoreLeaderboard").GetNumber("rank").GetValueOrDefault();
-			int myChosenChar = (int)((GSTypedResponse)response).BaseData.GetGSData("highScoreLeaderboard").GetNumber("char").GetValueOrDefault();
-			int myScore = (int)((GSTypedResponse)response).BaseData.GetGSData("highScoreLeaderboard").GetNumber("score").GetValueOrDefault();
+			int myRank = (int)myEntry.GetNumber("rank").GetValueOrDefault();
+			int myChosenChar = (int)myEntry.GetNumber("char").GetValueOrDefault();
+			int myScore = (int)myEntry.GetNumber("score").GetValueOrDefault();
 
 			//If no score has been posted yet, use "defaultScore" instead, else the score will be empty/old, displaying 0 even if the player has a score.
 			if(myScore == 0)
