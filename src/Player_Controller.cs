@@ -374,8 +374,8 @@ public class Player_Controller : MonoBehaviour
             }
             else if (curSwingState == swingStates.Swinging)
             {
-                Vector3 playerPos = slingRef.curHook.transform.position;
-                Quaternion targetRotation = Quaternion.LookRotation(Vector3.forward, playerPos - playerCollider.transform.position);
+                Vector3 hookPos = slingRef.curHook.transform.position;
+                Quaternion targetRotation = Quaternion.LookRotation(Vector3.forward, hookPos - playerCollider.transform.position);
                 playerCollider.transform.rotation = Quaternion.Slerp(playerCollider.transform.rotation, targetRotation, 3.0f * Time.deltaTime);
 
                 fallingRotSpeed = playerCollider.transform.eulerAngles.z - preFallingRotSpeed;
@@ -635,12 +635,12 @@ public class Player_Controller : MonoBehaviour
     void FindRotationAngle()
     {
         Vector3 playerPos = playerCollider.transform.position;
-        Vector3 nextPos = slingRef.curHook.transform.position;
+        Vector3 hookPos = slingRef.curHook.transform.position;
         int speedDir = FindSpeedDirection();
 
-        if (playerPos.y < nextPos.y)
+        if (playerPos.y < hookPos.y)
         {
-            if (playerPos.x > nextPos.x)
+            if (playerPos.x > hookPos.x)
             {
                  if (speedDir == 1) { rotationSpeed = -rotationSpeed; }
                  if (speedDir == 2)
@@ -660,7 +660,7 @@ public class Player_Controller : MonoBehaviour
                  }
                  if (speedDir == 4) { rotationSpeed = rotationSpeed; }
             }
-            else if (playerPos.x < nextPos.x)
+            else if (playerPos.x < hookPos.x)
             {
                  if (speedDir == 1) { rotationSpeed = rotationSpeed; }
                  else if (speedDir == 2) { rotationSpeed = rotationSpeed; }
@@ -671,9 +671,9 @@ public class Player_Controller : MonoBehaviour
                  }
             }
         }
-        else if (playerPos.y > nextPos.y)
+        else if (playerPos.y > hookPos.y)
         {
-            if (playerPos.x > nextPos.x)
+            if (playerPos.x > hookPos.x)
             {
                 if (speedDir == 2) { rotationSpeed = -rotationSpeed; }
                 else if (speedDir == 3) { rotationSpeed = rotationSpeed; }
@@ -683,7 +683,7 @@ public class Player_Controller : MonoBehaviour
                     else { rotationSpeed = -rotationSpeed; }
                 }
             }
-            else if (playerPos.x < nextPos.x)
+            else if (playerPos.x < hookPos.x)
             {
                 if (speedDir == 1) { rotationSpeed = rotationSpeed; }
                 else if (speedDir == 3)
@@ -698,13 +698,13 @@ public class Player_Controller : MonoBehaviour
 
     int FindSpeedDirection()
     {
-        int myInt = 0;
-        if (speedXYNormal.y <= 0 && speedXYNormal.x <= 0) { myInt = 1; }
-        else if (speedXYNormal.y <= 0 && speedXYNormal.x >= 0) { myInt = 2; }
-        else if (speedXYNormal.y >= 0 && speedXYNormal.x <= 0) { myInt = 3; }
-        else if (speedXYNormal.y >= 0 && speedXYNormal.x >= 0) { myInt = 4; }
+        int speedDir = 0;
+        if (speedXYNormal.y <= 0 && speedXYNormal.x <= 0) { speedDir = 1; }
+        else if (speedXYNormal.y <= 0 && speedXYNormal.x >= 0) { speedDir = 2; }
+        else if (speedXYNormal.y >= 0 && speedXYNormal.x <= 0) { speedDir = 3; }
+        else if (speedXYNormal.y >= 0 && speedXYNormal.x >= 0) { speedDir = 4; }
 
-        return myInt;
+        return speedDir;
     }
 
     void ResetRotationToZero()
@@ -717,9 +717,9 @@ public class Player_Controller : MonoBehaviour
         jumpingAnim = false;
     }
 
-    void SetGravity(bool myBool)
+    void SetGravity(bool increase)
     {
-        if (myBool == true)
+        if (increase == true)
         {
             rotGravityV = rotGravity * infoRef.gravityMultiplyer;
             gravity = infoRef.gravity * ((infoRef.gravityMultiplyer * 0.15f) + 1) ;
@@ -727,7 +727,7 @@ public class Player_Controller : MonoBehaviour
             gravityMultiplierActive = true;
             cameraAnim.SetBool("Gravity", true);
         }
-        else if (myBool == false)
+        else if (increase == false)
         {
             rotGravityV = rotGravity;
             gravity = infoRef.gravity;

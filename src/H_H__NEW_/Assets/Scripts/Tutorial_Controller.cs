@@ -87,7 +87,7 @@ public class Tutorial_Controller : MonoBehaviour
 	public swingStates curSwingState;
 
 	private int closestHookIndex;
-	private float closestHookPos;
+	private float closestHookDist;
 	
 	public GameObject weaponSpot;
 	private GameObject ropeWeaponPoint;
@@ -1186,17 +1186,17 @@ public class Tutorial_Controller : MonoBehaviour
 	
 	public void Shoot ()
 	{
-		float closestHook = 0;
-		closestHookPos = 10000;
+		float hookDistX = 0;
+		closestHookDist = 10000;
 		closestHookIndex = 0;
 		
 		for(int i = 0; i < activeHookList.Count; i++)
 		{
-			closestHook = activeHookList[i].transform.position.x - playerObj.transform.position.x;
+			hookDistX = activeHookList[i].transform.position.x - playerObj.transform.position.x;
 			
-			if(Mathf.Abs(closestHook) < closestHookPos)
+			if(Mathf.Abs(hookDistX) < closestHookDist)
 			{
-				closestHookPos = Mathf.Abs(closestHook);
+				closestHookDist = Mathf.Abs(hookDistX);
 				
 				closestHookIndex = i;
 			}
@@ -1402,16 +1402,16 @@ public class Tutorial_Controller : MonoBehaviour
 		speechBubbleAnim.gameObject.SetActive(false);
 	}
 
-	private void SetGravity (bool myBool)
+	private void SetGravity (bool increase)
 	{
-		if(myBool)
+		if(increase)
 		{
 			rotGravityV = rotationGravity * gravityMultiplier;
 			gravityV = gravity * (gravityMultiplier * 0.15f) + 1;
 			arrowDownObj.gameObject.SetActive(true);
 		}
 
-		else if(!myBool)
+		else if(!increase)
 		{
 			rotGravityV = rotationGravity;
 			gravityV = gravity;
