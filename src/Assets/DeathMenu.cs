@@ -2080,20 +2080,20 @@ public class DeathMenu : MonoBehaviour
 			levelUpCoinIcon.transform.localPosition = new Vector3 (-1.6f, 0.59f, levelUpCoinIcon.transform.localPosition.z);
 			levelUpDiamondIcon.transform.localScale = new Vector3 (0.65f, 0.65f, 0.65f);
 			levelUpCoinIcon.transform.localScale = new Vector3 (0.65f, 0.65f, 0.65f);
-			var diamondTextSize = 0.65f;
+			var diamondIconX = 0.65f;
 			if(curDiamondValue > 0 && curDiamondValue < 100)
 			{
-				diamondTextSize = -1.07f;
+				diamondIconX = -1.07f;
 			}			
 			else if(curDiamondValue >= 100 && curDiamondValue < 1000)
 			{
-				diamondTextSize = -1.3f;
+				diamondIconX = -1.3f;
 			}
 			else if(curDiamondValue >= 1000)
 			{
-				diamondTextSize = -1.59f;
+				diamondIconX = -1.59f;
 			}
-			levelUpDiamondIcon.transform.localPosition = new Vector3 (diamondTextSize, 0.68f, levelUpCoinIcon.transform.localPosition.z);
+			levelUpDiamondIcon.transform.localPosition = new Vector3 (diamondIconX, 0.68f, levelUpCoinIcon.transform.localPosition.z);
 		} else if (hasCoins == false && hasDiamonds == false) {
 			levelUpText01.gameObject.transform.localScale = new Vector3 (0.18f, 0.18f, 0.18f);
 			levelUpText01.transform.localPosition = new Vector3 (0, 1.14f, levelUpText01.transform.localPosition.z);

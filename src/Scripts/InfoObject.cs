@@ -24,18 +24,18 @@ public class InfoObject : MonoBehaviour {
 
 	public void SetOpacity(float opacity)
 	{
-		float calculation = opacity / 100;
+		float opacityFactor = opacity / 100;
 
-		float newOpacity = defaultArrowOpacity * calculation;
+		float newOpacity = defaultArrowOpacity * opacityFactor;
 		arrowSprite.color = new Color(arrowSprite.color.r, arrowSprite.color.g, arrowSprite.color.b, newOpacity);
 
-		newOpacity = defaultBlackBgOpacity * calculation;
+		newOpacity = defaultBlackBgOpacity * opacityFactor;
 		blackBgSprite.color = new Color(blackBgSprite.color.r, blackBgSprite.color.g, blackBgSprite.color.b, newOpacity);
 
-		newOpacity = defaultInfoTextOpacity * calculation;
+		newOpacity = defaultInfoTextOpacity * opacityFactor;
 		infoTextMesh.color = new Color(infoTextMesh.color.r, infoTextMesh.color.g, infoTextMesh.color.b, newOpacity);
 
-		newOpacity = defaultCommandTextOpacity * calculation;
+		newOpacity = defaultCommandTextOpacity * opacityFactor;
 		commandTextMesh.color = new Color(commandTextMesh.color.r, commandTextMesh.color.g, commandTextMesh.color.b, newOpacity);
 	}
 }

@@ -381,21 +381,21 @@ public class Collisions : MonoBehaviour
             }
         }
 
-        float newX = 0;
+        float newY = 0;
 
         if (speedBeforeCrash.y > 0)
         {
-            newX = 5;
+            newY = 5;
         }
         else if (speedBeforeCrash.y < 0)
         {
-            newX = -5;
+            newY = -5;
         }
 
 
         if (infoRef.curState == Player_Info.States.Swinging)
         {
-            playerControllerRef.moveAmount = new Vector2(speedBeforeCrash.x * -0.5f, newX);
+            playerControllerRef.moveAmount = new Vector2(speedBeforeCrash.x * -0.5f, newY);
         }
         else
         {

@@ -43,11 +43,11 @@ public class InfoMark_Spawner : MonoBehaviour {
 		//Set position in front of player.
 		Vector3 objPos = new Vector3(playerRef.transform.position.x, playerRef.transform.position.y + 2.5f, 0);
 		//Spawn the Info Object and move it to its new position..
-		GameObject temp = Instantiate(infoObj.gameObject, objPos, Quaternion.identity) as GameObject;
-		InfoObject tempObj = temp.gameObject.GetComponent<InfoObject>();
-		tempObj.SetInfoText(curTips);
-		tempObj.SetCommandText("Tips:");
-		tempObj.SetOpacity(100.0f);
+		GameObject tipsObj = Instantiate(infoObj.gameObject, objPos, Quaternion.identity) as GameObject;
+		InfoObject tipsInfo = tipsObj.gameObject.GetComponent<InfoObject>();
+		tipsInfo.SetInfoText(curTips);
+		tipsInfo.SetCommandText("Tips:");
+		tipsInfo.SetOpacity(100.0f);
 	}
 
 	public void CompleteStage01()

@@ -101,9 +101,9 @@ public class Player_Info : MonoBehaviour {
 
 		//setup foreground
 		for (int i = 0; i < foregroundObjs.Length; i++) {
-			GameObject backgroundObj = Instantiate(foregroundObjs[i].gameObject, transform.position, Quaternion.identity) as GameObject;
-			bgRef.frontElementList.Add(backgroundObj.gameObject);
-			backgroundObj.gameObject.SetActive(false);
+			GameObject foregroundObj = Instantiate(foregroundObjs[i].gameObject, transform.position, Quaternion.identity) as GameObject;
+			bgRef.frontElementList.Add(foregroundObj.gameObject);
+			foregroundObj.gameObject.SetActive(false);
 		}
 		bgRef.frontSpeedOffset = frontSpeedOffset;
 		bgRef.bgSpeedOffset = bgSpeedOffset;

@@ -16,14 +16,14 @@ public class Diamond : MonoBehaviour {
 	public float diamondPickupSoundVolume;
 
 
-	public void SpawnDiamond (float myCoinValue) {
+	public void SpawnDiamond (float myDiamondValue) {
 
 		diamondPickedUp = false;
 		anim.SetBool ("Pickup", false);
 
 		transform.position = new Vector3 (0f, 0f, 0f);
 
-		diamondValue = myCoinValue;
+		diamondValue = myDiamondValue;
 
 		myTextMesh.gameObject.SetActive (false);
 	}

@@ -103,11 +103,11 @@ public class Achievement_Controller : MonoBehaviour
 
 	void SpawnAchievementEntry(int myID) //int value param
 	{
-		GameObject obj = Instantiate(achievementObj, new Vector3(transform.position.x, transform.position.y - curEntrySpacing, transform.position.z), Quaternion.identity) as GameObject;
+		GameObject entryObj = Instantiate(achievementObj, new Vector3(transform.position.x, transform.position.y - curEntrySpacing, transform.position.z), Quaternion.identity) as GameObject;
 		curEntrySpacing += distBetweenEntries;
-		spawnedEntriesList.Add(obj.GetComponent<Achievement_Entry>());
-		claimAnims.Add(obj.GetComponent<Animator>());
-		obj.transform.parent = achievementEntryHolder.transform;
+		spawnedEntriesList.Add(entryObj.GetComponent<Achievement_Entry>());
+		claimAnims.Add(entryObj.GetComponent<Animator>());
+		entryObj.transform.parent = achievementEntryHolder.transform;
 	}
 
 	public void ClaimStarReward()
@@ -314,17 +314,17 @@ public class Achievement_Controller : MonoBehaviour
 		}
 	}
 
-	bool CheckAchievement(int num)
+	bool CheckAchievement(int entryIndex)
 	{
 		bool result = false;
 		curStarReward = 0;
 
-		if(spawnedEntriesList[num].entryProgress >= spawnedEntriesList[num].entryGoal)
+		if(spawnedEntriesList[entryIndex].entryProgress >= spawnedEntriesList[entryIndex].entryGoal)
 		{
-			curStarReward = spawnedEntriesList[num].rewardAmount;
+			curStarReward = spawnedEntriesList[entryIndex].rewardAmount;
 
 			result = true;
-			claimAnims [num].SetTrigger ("Complete");
+			claimAnims [entryIndex].SetTrigger ("Complete");
 			generalSoundRef.PlayLevelUpSound ();
 			Invoke("AchievementComplete", 0.1f);
 		}

@@ -39,16 +39,16 @@ public class TestVectors : MonoBehaviour
     float side_b = Vector3.Distance(A, C);
     float side_a = Vector3.Distance(A, B);
 
-    float angleA;
-    float angleA2;
+    float cosA;
+    float angleADegrees;
 
-    angleA = side_a * side_a + side_b * side_b - side_c * side_c;
+    cosA = side_a * side_a + side_b * side_b - side_c * side_c;
 
-    angleA /= (2 * side_a * side_b);
-    print("Vinkel A: " + angleA);
+    cosA /= (2 * side_a * side_b);
+    print("Vinkel A: " + cosA);
 
-    angleA2 = Mathf.Acos(angleA) * Mathf.Rad2Deg;
-    print("Vinkel A grad: " + angleA2);
+    angleADegrees = Mathf.Acos(cosA) * Mathf.Rad2Deg;
+    print("Vinkel A grad: " + angleADegrees);
   }
 	
   // Update is called once per frame
