@@ -55,7 +55,7 @@ public class LeaderboardScore : MonoBehaviour {
 			GSData scriptData = response.ScriptData;
 
 			//No entry yet, or the request failed: nothing to show, but the entry is answered.
-			GSData myEntry = ((GSTypedResponse)response).BaseData.GetGSData("highScoreLeaderboard");
+			GSData myEntry = response.BaseData.GetGSData("highScoreLeaderboard");
 			if(response.HasErrors || myEntry == null)
 			{
 				GameMananger.myEntryRecievd = true;
