@@ -3,7 +3,7 @@ using System.Globalization;
 using UnityEngine;
 using Xunit;
 
-// Jobs 4, 5 and 6: the endless run's controls, its level and its pickups.
+// The endless run's controls, its level and its pickups.
 public class RunTests
 {
 	const string Air = "tap 1200 500";
