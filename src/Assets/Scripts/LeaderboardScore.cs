@@ -140,9 +140,9 @@ public class LeaderboardScore : MonoBehaviour {
 		      { 
 			foreach (var entry in response.Data) 
 			{
-				Vector3 temp = new Vector3(parentObj.transform.position.x, parentObj.transform.position.y - curDistCounter, parentObj.transform.position.z);
-				GameObject entryTemp = Instantiate(entryObj.gameObject, temp, Quaternion.identity) as GameObject;
-				LeaderboardEntry curEntry = entryTemp.GetComponent<LeaderboardEntry>();
+				Vector3 entryPos = new Vector3(parentObj.transform.position.x, parentObj.transform.position.y - curDistCounter, parentObj.transform.position.z);
+				GameObject newEntry = Instantiate(entryObj.gameObject, entryPos, Quaternion.identity) as GameObject;
+				LeaderboardEntry curEntry = newEntry.GetComponent<LeaderboardEntry>();
 				
 				string myName = entry.UserName;
 				string myScore = entry.GetNumberValue("score").ToString();
@@ -152,10 +152,10 @@ public class LeaderboardScore : MonoBehaviour {
 				curEntry.PopulateEntry(myName, myScore, myChar, myRank);
 				
 				//Adding object to playerObjs-list.
-				entryList.Add(entryTemp);
+				entryList.Add(newEntry);
 				
 				//Setting parent
-				entryTemp.transform.parent = parentObj.transform;
+				newEntry.transform.parent = parentObj.transform;
 				
 				//Updating dist-position.
 				curDistCounter += distBetweenEntries;

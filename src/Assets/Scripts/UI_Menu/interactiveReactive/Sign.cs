@@ -74,8 +74,8 @@ public class Sign : MonoBehaviour {
 	}
 	
 	void UpdateQuestTimer(){
-		System.TimeSpan elapsedSpan = GameMananger.dateTimeQuestAvailable.Subtract(System.DateTime.Now);
-		string timer = string.Format("{0:00}:{1:00}:{2:00}", elapsedSpan.Hours, elapsedSpan.Minutes, elapsedSpan.Seconds);
+		System.TimeSpan timeLeft = GameMananger.dateTimeQuestAvailable.Subtract(System.DateTime.Now);
+		string timer = string.Format("{0:00}:{1:00}:{2:00}", timeLeft.Hours, timeLeft.Minutes, timeLeft.Seconds);
 		
 		speechText.text = timer;
 	}
