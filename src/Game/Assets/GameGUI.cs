@@ -216,11 +216,11 @@ public class GameGUI : MonoBehaviour {
 		hitName = string.Empty;
 	}
 
-	private void SetGravityBtnDisplay (bool myBool) {
-		if (myBool) {
+	private void SetGravityBtnDisplay (bool shown) {
+		if (shown) {
 			gravityBtnSprite.enabled = true;
 			gravityBtnCol.enabled = true;
-		} else if (!myBool) {
+		} else if (!shown) {
 			gravityBtnSprite.enabled = false;
 			gravityBtnCol.enabled = false;
 		}
